@@ -1,0 +1,26 @@
+// The start: it does the engine's part. It builds the scene in code, the objects the game's scripts
+// find by name, and runs the player loop for the seconds given (3 by default), the log on the console.
+using System.Globalization;
+using NewAssets.Scripts.UtilScripts;
+using UnityEngine;
+using UtilScripts;
+
+public static class Program
+{
+    public static void BuildScene()
+    {
+        new GameObject("Main Camera").AddComponent<Camera>();
+        new GameObject("AndroidBackButtonGlobalListener").AddComponent<AndroidBackButtonGlobalListener>();
+        new GameObject("Initializer").AddComponent<Initializer>();
+    }
+
+    public static int Main(string[] args)
+    {
+        float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 3f;
+        EngineHost.Clear();
+        BuildScene();
+        EngineHost.Run(seconds);
+        Debug.Log("Ran " + seconds + " s of frames");
+        return 0;
+    }
+}

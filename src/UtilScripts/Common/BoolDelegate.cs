@@ -1,0 +1,4 @@
+namespace UtilScripts.Common
+{
+    public delegate bool BoolDelegate();
+}

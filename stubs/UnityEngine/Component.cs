@@ -1,0 +1,62 @@
+// Stand-in for the Unity engine (UnityEngine.Component and Behaviour): a part of a GameObject.
+using System;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        public GameObject gameObject { get; internal set; }
+
+        public Transform transform
+        {
+            get { return gameObject.transform; }
+        }
+
+        public override string name
+        {
+            get { return gameObject.name; }
+            set { gameObject.name = value; }
+        }
+
+        public T GetComponent<T>()
+        {
+            return gameObject.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return gameObject.GetComponent(type);
+        }
+
+        internal override void DestroyNow()
+        {
+            if (destroyed)
+                return;
+            destroyed = true;
+            gameObject.RemoveComponent(this);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        private bool _enabled = true;
+
+        public bool enabled
+        {
+            get { return _enabled; }
+            set
+            {
+                if (_enabled == value)
+                    return;
+                _enabled = value;
+                if (this is MonoBehaviour mb && gameObject.activeInHierarchy)
+                {
+                    if (value)
+                        mb.Activate();
+                    else
+                        mb.Deactivate();
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,36 @@
+// Stand-in for the Unity engine (UnityEngine.Mathf and UnityEngine.Random): float maths and random numbers.
+using System;
+
+namespace UnityEngine
+{
+    public static class Mathf
+    {
+        public static float Clamp(float value, float min, float max)
+        {
+            return value < min ? min : value > max ? max : value;
+        }
+
+        public static float Clamp01(float value)
+        {
+            return Clamp(value, 0f, 1f);
+        }
+
+        public static float Abs(float f)
+        {
+            return Math.Abs(f);
+        }
+    }
+
+    public static class Random
+    {
+        private static readonly System.Random _random = new System.Random();
+
+        /// <summary>
+        /// A number from min (inclusive) to max (exclusive); min when max is not above it.
+        /// </summary>
+        public static int Range(int min, int max)
+        {
+            return max <= min ? min : _random.Next(min, max);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using Xunit;
+
+public class AsianCharsCheckerTests : SceneTest
+{
+    private static string Check(string text, string regExpMatch = "Lo")
+    {
+        var checker = new GameObject("Checker").AddComponent<AsianCharsChecker>();
+        checker.text = text;
+        checker.regExpMatch = regExpMatch;
+        return CaptureLog(() =>
+        {
+            checker.CheckOnlyAsian();
+            checker.CheckContainsAsian();
+            checker.CheckContainsAsianCustom();
+        });
+    }
+
+    [Fact]
+    public void ChecksLogWhetherTheTextIsOnlyOrPartlyAsian()
+    {
+        Assert.Equal("CheckOnlyAsian True\nCheckContainsAsian True\nCheckContainsAsianCustom True\n", Check("日本語"));
+        Assert.Equal("CheckOnlyAsian False\nCheckContainsAsian True\nCheckContainsAsianCustom True\n", Check("abc日"));
+        Assert.Equal("CheckOnlyAsian False\nCheckContainsAsian False\nCheckContainsAsianCustom False\n", Check("abc"));
+    }
+
+    [Fact]
+    public void HangulAndKanaCountAsAsian()
+    {
+        Assert.StartsWith("CheckOnlyAsian True\n", Check("한국어かなカナ"));
+    }
+
+    [Fact]
+    public void CustomCheckUsesTheGivenCategory()
+    {
+        Assert.EndsWith("CheckContainsAsianCustom True\n", Check("abc", "Ll"));
+    }
+}
