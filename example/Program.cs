@@ -11,6 +11,12 @@ public static class Program
     {
         new GameObject("Main Camera").AddComponent<Camera>();
         new GameObject("AndroidBackButtonGlobalListener").AddComponent<AndroidBackButtonGlobalListener>();
+        var sound = new GameObject("SoundManager");
+        sound.AddComponent<SoundInitializer>();
+        sound.AddComponent<SoundManager>();
+        var testLogWindow = Object.Instantiate(Resources.Load<GameObject>("Prefabs/TestLogWindow"));
+        testLogWindow.transform.parent = new GameObject("TestLogUI").transform;
+        testLogWindow.SetActive(false);
         new GameObject("Initializer").AddComponent<Initializer>();
     }
 

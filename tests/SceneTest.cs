@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
+using UtilScripts;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -13,7 +16,28 @@ public abstract class SceneTest
     protected SceneTest()
     {
         EngineHost.Clear();
+        ResetSoundManager();
         Program.BuildScene();
+    }
+
+    /// <summary>
+    /// A fresh program: the sound manager's static state back to its first values.
+    /// </summary>
+    private static void ResetSoundManager()
+    {
+        foreach (string name in new[] { "_instance", "_soundVolumes", "_soundVolumeMultipliers", "_killMusicTweenAction", "_killAmbientTweenAction", "ready", "_isInited" })
+        {
+            FieldInfo field = typeof(SoundManager).GetField(name, BindingFlags.Static | BindingFlags.NonPublic);
+            field.SetValue(null, field.FieldType == typeof(bool) ? (object)false : null);
+        }
+        foreach (string name in new[] { "Sounds", "TimeDelay", "_curPlayingMusic", "_curPlayingAmbients" })
+        {
+            object value = typeof(SoundManager).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            if (value is IDictionary dictionary)
+                dictionary.Clear();
+            else
+                ((IList)value).Clear();
+        }
     }
 
     public static string CaptureLog(Action action)

@@ -220,7 +220,7 @@ namespace UtilScripts
             bool isFound = false;
             foreach (var sound in _curPlayingMusic)
             {
-                if (!isFound && sound.name == soundName)
+                if (!isFound && sound.clip.name == soundName)
                 {
                     isFound = true;
                 }
@@ -242,7 +242,7 @@ namespace UtilScripts
             bool isFound = false;
             foreach (var sound in _curPlayingMusic)
             {
-                if (!isFound && sound.name == soundName)
+                if (!isFound && sound.clip.name == soundName)
                 {
                     isFound = true;
                 }

@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine.Component and Behaviour): a part of a GameObject.
+// Stand-in for the Unity engine (UnityEngine.Component, Behaviour and the colliders): a part of a
+// GameObject.
 using System;
 
 namespace UnityEngine
@@ -35,6 +36,15 @@ namespace UnityEngine
             destroyed = true;
             gameObject.RemoveComponent(this);
         }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+    }
+
+    public class BoxCollider : Collider
+    {
     }
 
     public class Behaviour : Component

@@ -2,6 +2,7 @@
 // memory), Application, Camera (a screen point is the world point), KeyCode and RuntimePlatform.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -87,6 +88,16 @@ namespace UnityEngine
         public static void SetString(string key, string value)
         {
             Values[key] = value;
+        }
+
+        public static float GetFloat(string key, float defaultValue = 0f)
+        {
+            return Values.TryGetValue(key, out string value) ? float.Parse(value, CultureInfo.InvariantCulture) : defaultValue;
+        }
+
+        public static void SetFloat(string key, float value)
+        {
+            Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
         }
 
         public static void DeleteKey(string key)

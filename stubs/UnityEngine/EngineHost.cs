@@ -171,6 +171,18 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// A tap on the object, as NGUI's camera sends it: OnClick to each running script of an active object.
+        /// </summary>
+        public static void Click(GameObject target)
+        {
+            if (!target.activeInHierarchy)
+                return;
+            foreach (MonoBehaviour mb in target.Components.OfType<MonoBehaviour>().ToArray())
+                if (mb.IsRunning)
+                    mb.SendMessageToSelf("OnClick");
+        }
+
+        /// <summary>
         /// The key goes down (and comes back up) in the next frame.
         /// </summary>
         public static void Press(KeyCode key)

@@ -103,6 +103,9 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(required.RequiredComponent) == null)
+                    AddComponent(required.RequiredComponent);
             Component c = AddComponentInternal(type);
             if (c is MonoBehaviour mb && activeInHierarchy)
                 mb.Activate();

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.Resources and TextAsset): assets read from the files under
 // Application.dataPath + "/Resources/". A "<path>.prefab" file is the plainest form of a prefab: one
-// component type's full name a line; a "<path>.txt" file is a TextAsset. Loaded assets are cached.
+// component type's full name a line; a "<path>.txt" file is a TextAsset; a ".wav" or ".ogg" file is an
+// AudioClip. Loaded assets are cached.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,24 +51,37 @@ namespace UnityEngine
 
         private static Object Load(string path, Type type)
         {
+            if (Cache.TryGetValue(path, out Object cached) && cached && Pick(cached, type) != null)
+                return Pick(cached, type);
+            Object asset = LoadFile(Root, path, type);
+            if (asset != null)
+                Cache[path] = asset;
+            return Pick(asset, type);
+        }
+
+        /// <summary>
+        /// Reads the asset at the path under the folder from the first file whose ending fits the type.
+        /// </summary>
+        internal static Object LoadFile(string folder, string path, Type type)
+        {
             foreach (string extension in Extensions(type))
             {
-                string key = path + extension;
-                if (Cache.TryGetValue(key, out Object cached) && cached)
-                    return Pick(cached, type);
-                string file = Path.Combine(Root, key);
+                string file = Path.Combine(folder, path + extension);
                 if (!File.Exists(file))
                     continue;
-                Object asset = extension == ".prefab" ? BuildPrefab(path, true) : new TextAsset(File.ReadAllText(file));
+                Object asset = extension == ".prefab" ? BuildPrefab(path, true)
+                    : extension == ".txt" ? new TextAsset(File.ReadAllText(file))
+                    : (Object)AudioClip.FromBytes(Path.GetFileName(path), File.ReadAllBytes(file));
                 asset.name = Path.GetFileName(path);
-                Cache[key] = asset;
-                return Pick(asset, type);
+                return asset;
             }
             return null;
         }
 
         private static Object Pick(Object asset, Type type)
         {
+            if (asset == null)
+                return null;
             if (asset is GameObject go && typeof(Component).IsAssignableFrom(type))
                 return go.GetComponent(type);
             return type.IsInstanceOfType(asset) ? asset : null;
@@ -79,6 +93,11 @@ namespace UnityEngine
                 yield return ".prefab";
             if (type.IsAssignableFrom(typeof(TextAsset)))
                 yield return ".txt";
+            if (type.IsAssignableFrom(typeof(AudioClip)))
+            {
+                yield return ".wav";
+                yield return ".ogg";
+            }
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using LogUtility;
 using UnityEngine;
+using UtilScripts;
 using UtilScripts.Common;
 
 namespace NewAssets.Scripts.UtilScripts
@@ -22,6 +23,22 @@ namespace NewAssets.Scripts.UtilScripts
         private void Start()
         {
             CustomLogger.Log("Initializer: game started");
+            SoundManager.PrepareSoundManager();
+            SoundManager.PreloadSounds();
+        }
+
+        /// <summary>
+        /// The root object of a UI layer, under this object; made on first use.
+        /// </summary>
+        public static GameObject GetUIRoot(LayerName layer)
+        {
+            Transform root = instance.transform.Find(layer.ToString());
+            if (root == null)
+            {
+                root = new GameObject(layer.ToString()).transform;
+                root.parent = instance.transform;
+            }
+            return root.gameObject;
         }
 
         /// <summary>

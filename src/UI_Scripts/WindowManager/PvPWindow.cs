@@ -1,0 +1,6 @@
+namespace UI_Scripts.WindowManager
+{
+    public class PvPWindow : WindowScriptCore<PvPWindow>
+    {
+    }
+}

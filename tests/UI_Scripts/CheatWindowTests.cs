@@ -1,0 +1,34 @@
+using NewAssets.Scripts.UtilScripts;
+using UI_Scripts.WindowManager;
+using UnityEngine;
+using Xunit;
+
+public class CheatWindowTests : SceneTest
+{
+    [Fact]
+    public void OpensAsAWindowBuiltWithItsWidgetsAndHides()
+    {
+        Assert.False(WindowScriptCore<CheatWindow>.IsInstantiated());
+
+        WindowManager.ShowWindow(WindowScriptCore<CheatWindow>.NAME);
+
+        CheatWindow window = CheatWindow.instance;
+        Assert.True(WindowScriptCore<CheatWindow>.IsInstantiatedAndShown());
+        Assert.Equal("WindowLayer", window.transform.parent.name);
+        Assert.NotNull(window.closeButton);
+        Assert.NotNull(window.dcButtonLabel);
+        Assert.NotNull(window.addXPButton);
+
+        WindowManager.HideWindow(WindowScriptCore<CheatWindow>.NAME, true);
+        Assert.False(WindowScriptCore<CheatWindow>.IsInstantiatedAndShown());
+        Assert.Same(window, CheatWindow.instance);
+    }
+
+    [Fact]
+    public void BankTutorialNotifierLeavesThePvPWindowUnloaded()
+    {
+        new GameObject("Bank").AddComponent<BankTutorialNotifier>();
+
+        Assert.False(WindowScriptCore<PvPWindow>.IsInstantiated());
+    }
+}
