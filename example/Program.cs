@@ -12,6 +12,14 @@ public static class Program
         new GameObject("Main Camera").AddComponent<Camera>();
         new GameObject("AndroidBackButtonGlobalListener").AddComponent<AndroidBackButtonGlobalListener>();
         new GameObject("Initializer").AddComponent<Initializer>();
+        var spineboy = new GameObject("Spineboy");
+        spineboy.SetActive(false);
+        spineboy.AddComponent<MeshRenderer>();
+        spineboy.AddComponent<SkeletonAnimation>();
+        spineboy.AddComponent<SkeletonUnloaderScript>().animationName = "Spineboy";
+        spineboy.AddComponent<Spineboy>();
+        spineboy.AddComponent<SpineboyBeginnerInput>().model = spineboy.AddComponent<SpineboyBeginnerModel>();
+        spineboy.SetActive(true);
     }
 
     public static int Main(string[] args)

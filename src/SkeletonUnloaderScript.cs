@@ -112,7 +112,7 @@ public class SkeletonUnloaderScript : MonoBehaviourExt
 
     private void Unload()
     {
-        AnimationAssetManager.Instance.UnloadElement(animationName);
+        AnimationAssetManager.Instance.UnloadElement(animationName.ToLower());
         _loaded = false;
     }
 }

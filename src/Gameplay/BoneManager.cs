@@ -56,7 +56,10 @@ namespace Gameplay
         public void PrepareBones()
         {
             if (SkeletonAnimation == null)
+            {
                 CustomLogger.LogError("SkeletonAnimation not specified");
+                return;
+            }
             // Destroys every built Bone object before re-reading the skeleton.
             ResetBones();
 
@@ -102,10 +105,9 @@ namespace Gameplay
 
         public Bone GetNearestBone(Vector3 worldPosition, Func<Bone, bool> constraintHandler)
         {
-            // Throws on an empty list; the seed bone is never checked against constraintHandler
-            // and can be returned.
-            var nearestBone     = _bones[0];
-            var nearestDistance = Vector3.Distance(nearestBone.transform.position, worldPosition);
+            // Null when no bone passes constraintHandler.
+            Bone nearestBone    = null;
+            var nearestDistance = float.MaxValue;
 
             var prevActive = false;
 
@@ -116,14 +118,18 @@ namespace Gameplay
                 // Activating refreshes the transform, so the distance uses the current pose.
                 bone.Activate(true);
                 if (!constraintHandler(bone))
+                {
+                    bone.Activate(isActive);
                     continue;
+                }
 
                 var distance = Vector3.Distance(bone.transform.position, worldPosition);
                 // Strict comparison keeps the earlier bone on ties.
                 if (distance < nearestDistance)
                 {
                     // restore previous nearest bone
-                    nearestBone.Activate(prevActive);
+                    if (nearestBone != null)
+                        nearestBone.Activate(prevActive);
 
                     // Saved so this bone's prior state can be restored if a closer one appears;
                     // the returned bone stays active.

@@ -45,6 +45,21 @@ namespace UnityEngine
         {
             return button == 0 && EngineHost.MouseUpThisFrame;
         }
+
+        public static float GetAxisRaw(string axisName)
+        {
+            return EngineHost.Axes.TryGetValue(axisName, out float value) ? value : 0f;
+        }
+
+        public static bool GetButton(string buttonName)
+        {
+            return EngineHost.ButtonsHeld.TryGetValue(buttonName, out int downFrame) && downFrame <= EngineHost.FrameCount;
+        }
+
+        public static bool GetButtonDown(string buttonName)
+        {
+            return EngineHost.ButtonsHeld.TryGetValue(buttonName, out int downFrame) && downFrame == EngineHost.FrameCount;
+        }
     }
 
     public static class Debug

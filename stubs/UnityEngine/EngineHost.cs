@@ -168,6 +168,8 @@ namespace UnityEngine
             DeltaTime = 0f;
             TimeScale = 1f;
             PlayerPrefs.DeleteAll();
+            Axes.Clear();
+            ButtonsHeld.Clear();
         }
 
         /// <summary>
@@ -189,6 +191,38 @@ namespace UnityEngine
             if (!held && MouseHeld)
                 _pendingMouseUp = true;
             MouseHeld = held;
+        }
+
+        internal static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
+        internal static readonly Dictionary<string, int> ButtonsHeld = new Dictionary<string, int>();
+
+        /// <summary>
+        /// The pointer goes down on the object: its running scripts get OnMouseDown.
+        /// </summary>
+        public static void MouseDown(GameObject go)
+        {
+            foreach (MonoBehaviour mb in go.Components.OfType<MonoBehaviour>().ToArray())
+                if (mb.IsRunning)
+                    mb.SendMessageToSelf("OnMouseDown");
+        }
+
+        /// <summary>
+        /// Sets the named input axis (Input.GetAxisRaw) until it is set again.
+        /// </summary>
+        public static void Axis(string name, float value)
+        {
+            Axes[name] = value;
+        }
+
+        /// <summary>
+        /// Holds or releases the named button; a press goes down in the next frame.
+        /// </summary>
+        public static void Button(string name, bool held)
+        {
+            if (!held)
+                ButtonsHeld.Remove(name);
+            else if (!ButtonsHeld.ContainsKey(name))
+                ButtonsHeld[name] = FrameCount + 1;
         }
     }
 }
