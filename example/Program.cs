@@ -18,6 +18,14 @@ public static class Program
         testLogWindow.transform.parent = new GameObject("TestLogUI").transform;
         testLogWindow.SetActive(false);
         new GameObject("Initializer").AddComponent<Initializer>();
+        var spineboy = new GameObject("Spineboy");
+        spineboy.SetActive(false);
+        spineboy.AddComponent<MeshRenderer>();
+        spineboy.AddComponent<SkeletonAnimation>();
+        spineboy.AddComponent<SkeletonUnloaderScript>().animationName = "Spineboy";
+        spineboy.AddComponent<Spineboy>();
+        spineboy.AddComponent<SpineboyBeginnerInput>().model = spineboy.AddComponent<SpineboyBeginnerModel>();
+        spineboy.SetActive(true);
     }
 
     public static int Main(string[] args)

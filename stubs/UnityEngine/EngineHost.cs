@@ -28,6 +28,8 @@ namespace UnityEngine
         internal static bool MouseUpThisFrame;
         internal static bool MouseHeld;
         internal static Vector3 MousePosition;
+        internal static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
+        internal static readonly Dictionary<string, int> ButtonsHeld = new Dictionary<string, int>();
 
         /// <summary>
         /// The data folder (Application.dataPath); Resources are read from its Resources folder.
@@ -168,6 +170,8 @@ namespace UnityEngine
             DeltaTime = 0f;
             TimeScale = 1f;
             PlayerPrefs.DeleteAll();
+            Axes.Clear();
+            ButtonsHeld.Clear();
         }
 
         /// <summary>
@@ -175,11 +179,16 @@ namespace UnityEngine
         /// </summary>
         public static void Click(GameObject target)
         {
+            Send(target, "OnClick");
+        }
+
+        private static void Send(GameObject target, string message)
+        {
             if (!target.activeInHierarchy)
                 return;
             foreach (MonoBehaviour mb in target.Components.OfType<MonoBehaviour>().ToArray())
                 if (mb.IsRunning)
-                    mb.SendMessageToSelf("OnClick");
+                    mb.SendMessageToSelf(message);
         }
 
         /// <summary>
@@ -201,6 +210,33 @@ namespace UnityEngine
             if (!held && MouseHeld)
                 _pendingMouseUp = true;
             MouseHeld = held;
+        }
+
+        /// <summary>
+        /// The pointer goes down on the object: the running scripts of an active object get OnMouseDown.
+        /// </summary>
+        public static void MouseDown(GameObject target)
+        {
+            Send(target, "OnMouseDown");
+        }
+
+        /// <summary>
+        /// Sets the named input axis (Input.GetAxisRaw) until it is set again.
+        /// </summary>
+        public static void Axis(string name, float value)
+        {
+            Axes[name] = value;
+        }
+
+        /// <summary>
+        /// Holds or releases the named button; a press goes down in the next frame.
+        /// </summary>
+        public static void Button(string name, bool held)
+        {
+            if (!held)
+                ButtonsHeld.Remove(name);
+            else if (!ButtonsHeld.ContainsKey(name))
+                ButtonsHeld[name] = FrameCount + 1;
         }
     }
 }
