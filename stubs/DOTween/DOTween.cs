@@ -48,6 +48,10 @@ namespace DG.Tweening.Plugins.Options
     internal struct PlainOptions
     {
     }
+
+    public struct VectorOptions
+    {
+    }
 }
 
 namespace DG.Tweening
@@ -128,6 +132,11 @@ namespace DG.Tweening
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
             return Add(new TweenerCore<float, float, PlainOptions>(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t));
+        }
+
+        public static TweenerCore<Vector3, Vector3, VectorOptions> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
+        {
+            return Add(new TweenerCore<Vector3, Vector3, VectorOptions>(getter, setter, endValue, duration, Vector3.Lerp));
         }
 
         private static T Add<T>(T tween) where T : Tween

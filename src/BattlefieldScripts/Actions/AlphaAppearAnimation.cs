@@ -8,7 +8,7 @@ namespace BattlefieldScripts.Actions {
         {
             foreach (KeyValuePair<StringDelegate, FieldVisual> monsterAction in monstersAction)
             {
-                LogUtility.CustomLogger.LogWarning("TopAppearAnimation isn't supported!");
+                LogUtility.CustomLogger.LogWarning("AlphaAppearAnimation isn't supported!");
                 monsterAction.Key();
             }
             // The actions already ran synchronously above; onEnded fires only after a fixed 0.4

@@ -35,6 +35,8 @@ namespace BattlefieldScripts.Actions {
             }
             else{
                 CustomLogger.Log(_effname);
+                // Without the prefab an empty object travels the chain, so the hits and onEnded still come.
+                locEffect = new GameObject(_effname);
             }
             List<VoidDelegate> delegates = new List<VoidDelegate>();
             // Only FieldMonsterVisual entries are counted; the actions of other entries never run.

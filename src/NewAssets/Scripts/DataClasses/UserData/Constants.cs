@@ -6,5 +6,6 @@ namespace NewAssets.Scripts.DataClasses.UserData
     public static class Constants
     {
         public static bool AndroidBackButtonLockedGlobal = false;
+        public static float AiPlacementDelay = 1f;
     }
 }

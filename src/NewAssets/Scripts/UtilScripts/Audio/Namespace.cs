@@ -1,0 +1,4 @@
+// Only has to exist: the battle files import it and use nothing from it yet.
+namespace NewAssets.Scripts.UtilScripts.Audio
+{
+}
