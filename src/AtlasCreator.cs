@@ -377,9 +377,9 @@ public class AtlasCreator : MonoBehaviourExt {
 
     if (blockWidth > 0 && blockHeight > 0) {
       SpriteEntry cur = new SpriteEntry();
-      // Flips the bottom-up row index for y. Example: h 64 with opaque rows 10..49 gives y 15 and
+      // Flips the bottom-up row index for y. Example: h 64 with opaque rows 10..49 gives y 14 and
       // height 40.
-      cur.rect = new Rect(xmin, h - ymax, blockWidth, blockHeight);
+      cur.rect = new Rect(xmin, h - 1 - ymax, blockWidth, blockHeight);
 
       if (blockWidth == w && blockHeight == h) {
         cur.tex = oldTexture;

@@ -25,6 +25,17 @@ public class UIWidget : MonoBehaviour
 public class UISprite : UIWidget
 {
     public string spriteName { get; set; }
+
+    public UIAtlas atlas { get; set; }
+
+    /// <summary>
+    /// Shows the named sprite of the atlas.
+    /// </summary>
+    public void SetAltasAndSprite(UIAtlas atlas, string spriteName)
+    {
+        this.atlas = atlas;
+        this.spriteName = spriteName;
+    }
 }
 
 public class UILabel : UIWidget

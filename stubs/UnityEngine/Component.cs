@@ -68,5 +68,10 @@ namespace UnityEngine
                 }
             }
         }
+
+        public bool isActiveAndEnabled
+        {
+            get { return enabled && gameObject.activeInHierarchy; }
+        }
     }
 }

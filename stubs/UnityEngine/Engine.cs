@@ -132,6 +132,14 @@ namespace UnityEngine
         {
             get { return EngineHost.DataPath; }
         }
+
+        /// <summary>
+        /// The host always runs the game, as a player build does.
+        /// </summary>
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
     }
 
     public class Camera : Behaviour

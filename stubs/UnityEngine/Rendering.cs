@@ -8,6 +8,14 @@ namespace UnityEngine
 
     public class Material : Object
     {
+        public Material(Shader shader)
+        {
+            this.shader = shader;
+        }
+
+        public Shader shader { get; set; }
+
+        public Texture mainTexture { get; set; }
     }
 
     public class Renderer : Component

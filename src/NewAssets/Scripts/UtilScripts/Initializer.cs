@@ -23,6 +23,7 @@ namespace NewAssets.Scripts.UtilScripts
         private void Start()
         {
             CustomLogger.Log("Initializer: game started");
+            StartCoroutine(NortetiaClient.StaticContentHandler.instance.Download());
             SoundManager.PrepareSoundManager();
             SoundManager.PreloadSounds();
         }

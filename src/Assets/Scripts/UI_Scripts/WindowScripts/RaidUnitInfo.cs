@@ -140,7 +140,7 @@ namespace Assets.Scripts.UI_Scripts.WindowScripts
             // is 1; after one hide it becomes 2.
             int hideTimes = _data.TimesHidden <= 0 ? 1 : _data.TimesHidden + 1;
             string moneyIcon3 = UserResourcesUtil.GetResourceTextSprite(RaidConstantsDataHelper.raid_hide_base_cost_type);
-            hiddenPrice = RaidConstantsDataHelper.raid_scout_base_cost_value * hideTimes;
+            hiddenPrice = RaidConstantsDataHelper.raid_hide_base_cost_value * hideTimes;
             HideButtonPrice.text = hiddenPrice + moneyIcon3;
 
             // All buttons count as locked when each one is either locked or not active. In that
@@ -308,7 +308,7 @@ namespace Assets.Scripts.UI_Scripts.WindowScripts
                 // spent in the click handler.
                 _data.TimesDiscovered--;
                 UpdateButtons();
-                TroopsHidden.spriteName = "eye_open_icon";
+                TroopsHidden.spriteName = "eye_icon";
                 UserResourceModule.instance.ChangeResource(RaidConstantsDataHelper.raid_scout_base_cost_type, discoverPrice);
                 ProfileHandler.Instance.RegisterAction(ProfileHandler.ActionType.DiscoverForces, string.Empty);
             }
@@ -330,7 +330,7 @@ namespace Assets.Scripts.UI_Scripts.WindowScripts
                 _data.TimesHidden--;
                 _data.Hidden = false;
                 UpdateButtons();
-                TroopsHidden.spriteName = "eye_icon";
+                TroopsHidden.spriteName = "eye_open_icon";
                 UserResourceModule.instance.ChangeResource(RaidConstantsDataHelper.raid_hide_base_cost_type, hiddenPrice);
                 ProfileHandler.Instance.RegisterAction(ProfileHandler.ActionType.HideRaidForces, string.Empty);
             }

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace NewAssets.Scripts.UtilScripts
+{
+    public static class ApplicationExt
+    {
+        /// <summary>
+        /// True in play mode, false in the editor.
+        /// </summary>
+        public static bool IsPlaying
+        {
+            get { return Application.isPlaying; }
+        }
+    }
+}
