@@ -17,6 +17,8 @@ public static class Program
         var testLogWindow = Object.Instantiate(Resources.Load<GameObject>("Prefabs/TestLogWindow"));
         testLogWindow.transform.parent = new GameObject("TestLogUI").transform;
         testLogWindow.SetActive(false);
+        new GameObject("InAppManager").AddComponent<IAP.InAppManager>();
+        new GameObject("FbScript").AddComponent<NewAssets.Scripts.PlatformScripts.FbScript>();
         new GameObject("Initializer").AddComponent<Initializer>();
         var spineboy = new GameObject("Spineboy");
         spineboy.SetActive(false);

@@ -3,26 +3,41 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public static class Localization
+public sealed class Localization
 {
     private static Dictionary<string, string> _texts;
 
+    public static readonly Localization instance = new Localization();
+
     public static string Localize(string key)
     {
-        if (_texts == null)
+        return key != null && Texts.TryGetValue(key, out string text) ? text : key;
+    }
+
+    public bool HasKey(string key)
+    {
+        return key != null && Texts.ContainsKey(key);
+    }
+
+    private static Dictionary<string, string> Texts
+    {
+        get
         {
-            _texts = new Dictionary<string, string>();
-            var file = Resources.Load<TextAsset>("Localization/English");
-            if (file != null)
+            if (_texts == null)
             {
-                foreach (string line in file.text.Split('\n'))
+                _texts = new Dictionary<string, string>();
+                var file = Resources.Load<TextAsset>("Localization/English");
+                if (file != null)
                 {
-                    int split = line.IndexOf(" = ");
-                    if (split > 0)
-                        _texts[line.Substring(0, split).Trim()] = line.Substring(split + 3).TrimEnd('\r');
+                    foreach (string line in file.text.Split('\n'))
+                    {
+                        int split = line.IndexOf(" = ");
+                        if (split > 0)
+                            _texts[line.Substring(0, split).Trim()] = line.Substring(split + 3).TrimEnd('\r');
+                    }
                 }
             }
+            return _texts;
         }
-        return key != null && _texts.TryGetValue(key, out string text) ? text : key;
     }
 }

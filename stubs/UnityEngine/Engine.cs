@@ -132,6 +132,21 @@ namespace UnityEngine
         {
             get { return EngineHost.DataPath; }
         }
+
+        public static RuntimePlatform platform
+        {
+            get { return EngineHost.Platform; }
+        }
+
+        public static bool isMobilePlatform
+        {
+            get { return platform == RuntimePlatform.IPhonePlayer || platform == RuntimePlatform.Android; }
+        }
+
+        public static string bundleIdentifier
+        {
+            get { return "com.example.cardgame"; }
+        }
     }
 
     public class Camera : Behaviour

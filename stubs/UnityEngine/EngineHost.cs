@@ -40,6 +40,11 @@ namespace UnityEngine
             set { _dataPath = value; }
         }
 
+        /// <summary>
+        /// The platform the player runs on (Application.platform); a new scene is on Android.
+        /// </summary>
+        public static RuntimePlatform Platform { get; set; } = RuntimePlatform.Android;
+
         internal static IEnumerable<GameObject> SceneObjects
         {
             get { return Objects.ToArray(); }
@@ -170,6 +175,7 @@ namespace UnityEngine
             DeltaTime = 0f;
             TimeScale = 1f;
             PlayerPrefs.DeleteAll();
+            Platform = RuntimePlatform.Android;
             Axes.Clear();
             ButtonsHeld.Clear();
         }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Resources and TextAsset): assets read from the files under
 // Application.dataPath + "/Resources/". A "<path>.prefab" file is the plainest form of a prefab: one
-// component type's full name a line; a "<path>.txt" file is a TextAsset; a ".wav" or ".ogg" file is an
+// component type's full name a line; a "<path>.txt" or ".xml" file is a TextAsset; a ".wav" or ".ogg" file is an
 // AudioClip. Loaded assets are cached.
 using System;
 using System.Collections.Generic;
@@ -70,7 +70,7 @@ namespace UnityEngine
                 if (!File.Exists(file))
                     continue;
                 Object asset = extension == ".prefab" ? BuildPrefab(path, true)
-                    : extension == ".txt" ? new TextAsset(File.ReadAllText(file))
+                    : extension == ".txt" || extension == ".xml" ? new TextAsset(File.ReadAllText(file))
                     : (Object)AudioClip.FromBytes(Path.GetFileName(path), File.ReadAllBytes(file));
                 asset.name = Path.GetFileName(path);
                 return asset;
@@ -92,7 +92,10 @@ namespace UnityEngine
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type == typeof(Object))
                 yield return ".prefab";
             if (type.IsAssignableFrom(typeof(TextAsset)))
+            {
                 yield return ".txt";
+                yield return ".xml";
+            }
             if (type.IsAssignableFrom(typeof(AudioClip)))
             {
                 yield return ".wav";

@@ -28,6 +28,7 @@ namespace NewAssets.Scripts.PlatformScripts
 			"user_friends",
 		};
 		private static readonly string DeniedPermissionsKey = "fbPermissionsDenied";
+		internal const string AuthHashSuffix = "mightypartythegame";
 
 		public static bool canSendStat
 		{
@@ -87,7 +88,7 @@ namespace NewAssets.Scripts.PlatformScripts
 
 			// The server's answer must equal the MD5 of the user id, the token and a fixed suffix.
 			// On a mismatch the player is logged out and stored denials are cleared.
-			string rawHash = _user_fb_id + hexEncodeToken + "mightypartythegame";
+			string rawHash = _user_fb_id + hexEncodeToken + AuthHashSuffix;
 			string md5Hash = rawHash.GetMD5();
 			bool same = md5Hash == hash;
 			if (same)
@@ -152,7 +153,10 @@ namespace NewAssets.Scripts.PlatformScripts
 		private void OnFBLoginSuccess(string tokenString, string userFbId)
 		{
 			if (LoadingScreen.WaitingForCheckVersion)
+			{
 				Initializer.instance.StartCoroutine(LoadingQueue(tokenString, userFbId));
+				return;
+			}
 
 			_user_fb_id = userFbId;
 			_reqSend = true;

@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
+using IAP;
 using LogUtility;
+using NewAssets.Scripts.Data_Helpers;
+using NewAssets.Scripts.PlatformScripts;
 using UnityEngine;
 using UtilScripts;
 using UtilScripts.Common;
@@ -25,6 +28,9 @@ namespace NewAssets.Scripts.UtilScripts
             CustomLogger.Log("Initializer: game started");
             SoundManager.PrepareSoundManager();
             SoundManager.PreloadSounds();
+            InAppManager.instance.InitializePurchasing();
+            FbScript.instance.TryToInitFb();
+            new ABTestsDataHelper();
         }
 
         /// <summary>

@@ -1,4 +1,9 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.RegularExpressions;
+using Newtonsoft.Json;
 
 namespace NewAssets.Scripts.UtilScripts
 {
@@ -24,6 +29,50 @@ namespace NewAssets.Scripts.UtilScripts
         public static bool HasAsianSymbols_New(string text)
         {
             return !string.IsNullOrEmpty(text) && AnyAsian.IsMatch(text);
+        }
+
+        /// <summary>
+        /// The MD5 of the string's UTF-8 bytes, as lower-case hex.
+        /// </summary>
+        public static string GetMD5(this string s)
+        {
+            using (MD5 md5 = MD5.Create())
+                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(s)).Select(b => b.ToString("x2")));
+        }
+
+        public static string ToJson(this object o)
+        {
+            return JsonConvert.SerializeObject(o);
+        }
+
+        /// <summary>
+        /// The object the JSON text holds; default (null) for an empty text.
+        /// </summary>
+        public static T JsonStringToObject<T>(this string json)
+        {
+            return string.IsNullOrEmpty(json) ? default(T) : JsonConvert.DeserializeObject<T>(json);
+        }
+
+        /// <summary>
+        /// The trimmed, non-empty items of a comma-separated text.
+        /// </summary>
+        public static List<string> StringToStringList(this string s)
+        {
+            return (s ?? string.Empty).Split(',').Select(a => a.Trim()).Where(a => a.Length > 0).ToList();
+        }
+
+        public static List<int> StringToIntList(this string s)
+        {
+            return s.StringToStringList().Select(a => SafeParseInt(a)).ToList();
+        }
+
+        /// <summary>
+        /// The number the text holds, or the default when it holds none.
+        /// </summary>
+        public static int SafeParseInt(string s, int defaultValue = 0)
+        {
+            int value;
+            return int.TryParse(s, out value) ? value : defaultValue;
         }
     }
 }

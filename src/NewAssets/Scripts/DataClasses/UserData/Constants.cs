@@ -6,5 +6,15 @@ namespace NewAssets.Scripts.DataClasses.UserData
     public static class Constants
     {
         public static bool AndroidBackButtonLockedGlobal = false;
+
+        /// <summary>
+        /// The most seconds since a purchase for it to count as recent, when UseTimeConstrainForAutoRestore is on.
+        /// </summary>
+        public static int PurchaseAutoRestoreTime = 86400;
+        public static bool UseTimeConstrainForAutoRestore = true;
+        public static bool PrintFullReceiptHistory = false;
+        public static bool CheckProcessedTransactions = true;
+        public static int AppleReciepsPortionSize = 10;
+        public static float AppleReciepsPortionCooldown = 1f;
     }
 }
