@@ -1,6 +1,9 @@
 // Stand-in for the game's server client (NortetiaClient's ProfileHandler): the player's profile on the
-// server, which records each action the player registers.
+// server, which records each action the player registers and checks a Facebook sign-in.
 using System.Collections.Generic;
+using Facebook.Unity;
+using NewAssets.Scripts.PlatformScripts;
+using NewAssets.Scripts.UtilScripts;
 
 namespace NortetiaClient
 {
@@ -24,6 +27,18 @@ namespace NortetiaClient
         public void RegisterAction(ActionType action, string data)
         {
             registeredActions.Add(new KeyValuePair<ActionType, string>(action, data));
+        }
+
+        /// <summary>
+        /// Sign-in with a Facebook token: the server asks Facebook whose token it is and answers FbScript.CheckBd
+        /// with the hash of that user, the token and the suffix it shares with the client; a token Facebook
+        /// never issued gets an empty answer.
+        /// </summary>
+        public void CheckFbAuth(string fbAccessToken)
+        {
+            string user = FacebookHost.UserOf(fbAccessToken);
+            string hash = user == null ? string.Empty : (user + fbAccessToken + FbScript.AuthHashSuffix).GetMD5();
+            ServerConnection.Answer(() => FbScript.CheckBd(hash));
         }
     }
 }

@@ -140,6 +140,21 @@ namespace UnityEngine
         {
             get { return true; }
         }
+
+        public static RuntimePlatform platform
+        {
+            get { return EngineHost.Platform; }
+        }
+
+        public static bool isMobilePlatform
+        {
+            get { return platform == RuntimePlatform.IPhonePlayer || platform == RuntimePlatform.Android; }
+        }
+
+        public static string bundleIdentifier
+        {
+            get { return "com.example.cardgame"; }
+        }
     }
 
     public class Camera : Behaviour

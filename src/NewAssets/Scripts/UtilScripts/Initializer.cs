@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
+using IAP;
 using LogUtility;
+using NewAssets.Scripts.Data_Helpers;
+using NewAssets.Scripts.PlatformScripts;
 using UnityEngine;
 using UtilScripts;
 using UtilScripts.Common;
@@ -26,6 +29,9 @@ namespace NewAssets.Scripts.UtilScripts
             StartCoroutine(NortetiaClient.StaticContentHandler.instance.Download());
             SoundManager.PrepareSoundManager();
             SoundManager.PreloadSounds();
+            InAppManager.instance.InitializePurchasing();
+            FbScript.instance.TryToInitFb();
+            new ABTestsDataHelper();
         }
 
         /// <summary>
