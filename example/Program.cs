@@ -18,6 +18,7 @@ public static class Program
         testLogWindow.transform.parent = new GameObject("TestLogUI").transform;
         testLogWindow.SetActive(false);
         new GameObject("Initializer").AddComponent<Initializer>();
+        new GameObject("ResourceFlyController").AddComponent<NewAssets.Scripts.UI_Scripts.EffectScripts.ResourceFlyController>();
         var spineboy = new GameObject("Spineboy");
         spineboy.SetActive(false);
         spineboy.AddComponent<MeshRenderer>();

@@ -18,6 +18,14 @@ namespace BattlefieldScripts
                 Replay,
                 TestAI
             }
+
+            /// <summary>
+            /// The kind of battle, its level, the army the player fights and whether it plays itself.
+            /// </summary>
+            public BattleType type;
+            public NewAssets.Scripts.DataClasses.MapData.LevelData level;
+            public global::UserData.ArmyData enemyArmy;
+            public bool autoFight;
         }
     }
 }

@@ -197,10 +197,10 @@ namespace UI_Scripts
                         hintText = "#dung_might_recomendation_very_hard";
                     else if (result < Constants.DungeonMightHardDist)
                         hintText = "#dung_might_recomendation_hard";
-                    else if (result > Constants.DungeonMightEasyDist)
-                        hintText = "#dung_might_recomendation_easy";
                     else if (result > Constants.DungeonMightVeryEasyDist)
                         hintText = "#dung_might_recomendation_very_easy";
+                    else if (result > Constants.DungeonMightEasyDist)
+                        hintText = "#dung_might_recomendation_easy";
 
                     // Rounds to the nearest 50, so 1234 becomes 1250. Mathf.RoundToInt rounds
                     // halves to even, so 1225 becomes 1200.

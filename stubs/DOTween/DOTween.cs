@@ -134,6 +134,11 @@ namespace DG.Tweening
             return Add(new TweenerCore<float, float, PlainOptions>(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t));
         }
 
+        public static Tweener To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
+        {
+            return Add(new TweenerCore<int, int, PlainOptions>(getter, setter, endValue, duration, (a, b, t) => (int)Math.Round(a + (b - a) * t)));
+        }
+
         public static TweenerCore<Vector3, Vector3, VectorOptions> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
             return Add(new TweenerCore<Vector3, Vector3, VectorOptions>(getter, setter, endValue, duration, Vector3.Lerp));

@@ -20,6 +20,15 @@ public class UIWidget : MonoBehaviour
     public int depth { get; set; }
 
     public float alpha { get; set; } = 1f;
+
+    public Color color { get; set; } = Color.white;
+
+    /// <summary>
+    /// Nothing is drawn, so a widget has no native size to take.
+    /// </summary>
+    public void MakePixelPerfect()
+    {
+    }
 }
 
 public class UISprite : UIWidget

@@ -29,6 +29,44 @@ namespace UnityEngine
         {
             return Math.Max(a, b);
         }
+
+        public static int Min(int a, int b)
+        {
+            return Math.Min(a, b);
+        }
+
+        public static float Sqrt(float f)
+        {
+            return (float)Math.Sqrt(f);
+        }
+
+        public static float Sin(float f)
+        {
+            return (float)Math.Sin(f);
+        }
+
+        public static float Cos(float f)
+        {
+            return (float)Math.Cos(f);
+        }
+
+        public static int FloorToInt(float f)
+        {
+            return (int)Math.Floor(f);
+        }
+
+        public static int CeilToInt(float f)
+        {
+            return (int)Math.Ceiling(f);
+        }
+
+        /// <summary>
+        /// Rounds to the nearest int; a half goes to the even one.
+        /// </summary>
+        public static int RoundToInt(float f)
+        {
+            return (int)Math.Round(f);
+        }
     }
 
     public static class Random
@@ -41,6 +79,14 @@ namespace UnityEngine
         public static int Range(int min, int max)
         {
             return max <= min ? min : _random.Next(min, max);
+        }
+
+        /// <summary>
+        /// A number from min to max.
+        /// </summary>
+        public static float Range(float min, float max)
+        {
+            return min + (float)_random.NextDouble() * (max - min);
         }
     }
 }

@@ -1,12 +1,14 @@
 // Stand-in for the Unity engine (UnityEngine.Resources and TextAsset): assets read from the files under
 // Application.dataPath + "/Resources/". A "<path>.prefab" file is the plainest form of a prefab: one
 // component type's full name a line; a "<path>.txt" file is a TextAsset; a ".wav" or ".ogg" file is an
-// AudioClip. Loaded assets are cached.
+// AudioClip; a "<path>.json" file is a ScriptableObject of the requested type with those fields. Loaded
+// assets are cached.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Newtonsoft.Json;
 
 namespace UnityEngine
 {
@@ -71,6 +73,7 @@ namespace UnityEngine
                     continue;
                 Object asset = extension == ".prefab" ? BuildPrefab(path, true)
                     : extension == ".txt" ? new TextAsset(File.ReadAllText(file))
+                    : extension == ".json" ? (Object)JsonConvert.DeserializeObject(File.ReadAllText(file), type)
                     : (Object)AudioClip.FromBytes(Path.GetFileName(path), File.ReadAllBytes(file));
                 asset.name = Path.GetFileName(path);
                 return asset;
@@ -91,6 +94,8 @@ namespace UnityEngine
         {
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type == typeof(Object))
                 yield return ".prefab";
+            if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
+                yield return ".json";
             if (type.IsAssignableFrom(typeof(TextAsset)))
                 yield return ".txt";
             if (type.IsAssignableFrom(typeof(AudioClip)))
@@ -120,7 +125,7 @@ namespace UnityEngine
                 go.AddComponent(type);
             }
             foreach (Component c in go.Components.ToArray())
-                Fill(c, new HashSet<Type>(go.Components.Select(x => x.GetType())), asset);
+                Fill(c, new HashSet<Type>(go.Components.Select(x => x.GetType()).Where(t => t != typeof(Transform))), asset);
             if (!asset)
                 go.SetActive(true);
             return go;

@@ -67,6 +67,11 @@ namespace UnityEngine
             get { return new Vector3(0f, 0f, 0f); }
         }
 
+        public static Vector3 up
+        {
+            get { return new Vector3(0f, 1f, 0f); }
+        }
+
         public static Vector3 one
         {
             get { return new Vector3(1f, 1f, 1f); }

@@ -12,5 +12,21 @@ namespace NewAssets.Scripts.DataClasses
         public bool is_warlord;
         public List<SkillStaticData> skills = new List<SkillStaticData>();
         public List<string> skillValues = new List<string>();
+
+        /// <summary>
+        /// The promote step reached, its souls, whether the player has seen it and its might in a fight.
+        /// </summary>
+        public int promote_num;
+        public int souls;
+        public bool discovered;
+        public int power;
+
+        /// <summary>
+        /// The localized name of its kind.
+        /// </summary>
+        public string GetName()
+        {
+            return Localization.Localize(staticData.name);
+        }
     }
 }

@@ -9,5 +9,20 @@ namespace NewAssets.Scripts.DataClasses
     {
         public SkillType type;
         public TriggerType trigger;
+
+        /// <summary>
+        /// A skill that the level gives its army, not one of the monster's own.
+        /// </summary>
+        public bool levelSkill;
+
+        /// <summary>
+        /// The localization key of the long description; "%value%" in its text stands for the value.
+        /// </summary>
+        public string longDescr;
+
+        public string GetLongSkillDescr(string value)
+        {
+            return Localization.Localize(longDescr).Replace("%value%", value);
+        }
     }
 }

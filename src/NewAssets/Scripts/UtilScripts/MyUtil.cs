@@ -51,5 +51,22 @@ namespace NewAssets.Scripts.UtilScripts
         {
             return !string.IsNullOrEmpty(text) && AnyAsian.IsMatch(text);
         }
+
+        /// <summary>
+        /// True when the text is null or empty.
+        /// </summary>
+        public static bool IsNullOrEmpty(this string text)
+        {
+            return string.IsNullOrEmpty(text);
+        }
+
+        /// <summary>
+        /// The int the text holds, or the default when it holds none.
+        /// </summary>
+        public static int SafeParseInt(string text, int defaultValue = 0)
+        {
+            int value;
+            return int.TryParse(text, out value) ? value : defaultValue;
+        }
     }
 }

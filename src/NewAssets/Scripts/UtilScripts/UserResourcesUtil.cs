@@ -11,5 +11,13 @@ namespace NewAssets.Scripts.UtilScripts
         {
             return "[" + type + "]";
         }
+
+        /// <summary>
+        /// The small icon of the resource: Gems_small for gems.
+        /// </summary>
+        public static string GetSmallResourceSprite(ResourceType type)
+        {
+            return type + "_small";
+        }
     }
 }

@@ -1,0 +1,4 @@
+// Only has to exist: the reward card imports it and uses nothing from it yet.
+namespace DataClasses.MonsterPromote
+{
+}

@@ -1,0 +1,24 @@
+using NewAssets.Scripts.DataClasses;
+using NewAssets.Scripts.UtilScripts;
+using UtilScripts;
+using UtilScripts.Common;
+
+namespace NewAssets.Scripts.UI_Scripts.UIElements
+{
+    /// <summary>
+    /// A monster shown on a window.
+    /// </summary>
+    public class AnimatedMonster : MonoBehaviourExt
+    {
+        public MonsterData monster { get; private set; }
+
+        /// <summary>
+        /// Shows the monster, then calls onShown when there is one.
+        /// </summary>
+        public void Init(MonsterData data, VoidDelegate onShown)
+        {
+            monster = data;
+            onShown.SafeInvoke();
+        }
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the Unity engine (UnityEngine.Color): a colour of four floats from 0 to 1.
+namespace UnityEngine
+{
+    public struct Color
+    {
+        public float r;
+        public float g;
+        public float b;
+        public float a;
+
+        public Color(float r, float g, float b, float a = 1f)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        public static Color white
+        {
+            get { return new Color(1f, 1f, 1f); }
+        }
+
+        public static Color gray
+        {
+            get { return new Color(0.5f, 0.5f, 0.5f); }
+        }
+    }
+}
