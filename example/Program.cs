@@ -20,6 +20,7 @@ public static class Program
         new GameObject("InAppManager").AddComponent<IAP.InAppManager>();
         new GameObject("FbScript").AddComponent<NewAssets.Scripts.PlatformScripts.FbScript>();
         new GameObject("Initializer").AddComponent<Initializer>();
+        new GameObject("ResourceFlyController").AddComponent<NewAssets.Scripts.UI_Scripts.EffectScripts.ResourceFlyController>();
         var spineboy = new GameObject("Spineboy");
         spineboy.SetActive(false);
         spineboy.AddComponent<MeshRenderer>();

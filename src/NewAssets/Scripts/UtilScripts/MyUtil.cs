@@ -58,6 +58,14 @@ namespace NewAssets.Scripts.UtilScripts
         }
 
         /// <summary>
+        /// True when the text is null or empty.
+        /// </summary>
+        public static bool IsNullOrEmpty(this string text)
+        {
+            return string.IsNullOrEmpty(text);
+        }
+
+        /// <summary>
         /// The MD5 of the string's UTF-8 bytes, as lower-case hex.
         /// </summary>
         public static string GetMD5(this string s)
