@@ -20,6 +20,10 @@ public static class Program
         new GameObject("InAppManager").AddComponent<IAP.InAppManager>();
         new GameObject("FbScript").AddComponent<NewAssets.Scripts.PlatformScripts.FbScript>();
         new GameObject("Initializer").AddComponent<Initializer>();
+        var loadingScreen = Object.Instantiate(Resources.Load<GameObject>("Prefabs/LoadingScreen"));
+        loadingScreen.transform.parent = Initializer.GetUIRoot(LayerName.LoadingLayer).transform;
+        new GameObject("ActivityMonitor").AddComponent<ActivityMonitor>();
+        new GameObject("AccountCheckScript").AddComponent<AccountCheckScript>().accountsTextAsset = Resources.Load<TextAsset>("AccountCheck/Accounts");
         new GameObject("ResourceFlyController").AddComponent<NewAssets.Scripts.UI_Scripts.EffectScripts.ResourceFlyController>();
         var spineboy = new GameObject("Spineboy");
         spineboy.SetActive(false);

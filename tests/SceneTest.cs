@@ -2,7 +2,12 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
+using NewAssets.Scripts.DataClasses;
+using NewAssets.Scripts.Data_Helpers;
+using NewAssets.Scripts.PlatformScripts;
+using UI_Scripts.WindowManager;
 using UnityEngine;
+using UserData;
 using UtilScripts;
 using Xunit;
 
@@ -17,7 +22,22 @@ public abstract class SceneTest
     {
         EngineHost.Clear();
         ResetSoundManager();
+        ResetPlayer();
+        typeof(FbScript).GetField("_canLoad", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
         Program.BuildScene();
+    }
+
+    /// <summary>
+    /// A new player: no resources, army, dungeons, league or chests, and no monster, chest or event data.
+    /// </summary>
+    private static void ResetPlayer()
+    {
+        foreach (Type module in new[] { typeof(UserResourceModule), typeof(UserArmyModule), typeof(DungeonModule), typeof(LeagueModule), typeof(ChestModule) })
+            module.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+        MonsterDataUtils.Kinds.Clear();
+        QuestEventMasteringDataHelper.BoostLevels.Clear();
+        ChestDataHelper.Chests.Clear();
+        DungeonsWindow.isEvent = false;
     }
 
     /// <summary>

@@ -188,6 +188,29 @@ namespace UnityEngine
             Send(target, "OnClick");
         }
 
+        /// <summary>
+        /// The application gains or loses the focus: every running script gets OnApplicationFocus.
+        /// </summary>
+        public static void Focus(bool focus)
+        {
+            Broadcast("OnApplicationFocus", focus);
+        }
+
+        /// <summary>
+        /// The application is paused or resumed: every running script gets OnApplicationPause.
+        /// </summary>
+        public static void Pause(bool pause)
+        {
+            Broadcast("OnApplicationPause", pause);
+        }
+
+        private static void Broadcast(string message, bool value)
+        {
+            foreach (MonoBehaviour mb in Behaviours())
+                if (mb.IsRunning)
+                    mb.SendMessageToSelf(message, value);
+        }
+
         private static void Send(GameObject target, string message)
         {
             if (!target.activeInHierarchy)

@@ -11,7 +11,6 @@ public class DungeonBossRefreshWindowTests : SceneTest
 
     public DungeonBossRefreshWindowTests()
     {
-        DungeonStartWindowTests.ResetPlayer();
         EngineHost.Frame();
         _element = new GameObject("Level").AddComponent<DungeonElement>();
         _element.level = DungeonStartWindowTests.Level(12, 1);

@@ -15,19 +15,7 @@ public class DungeonStartWindowTests : SceneTest
 {
     public DungeonStartWindowTests()
     {
-        ResetPlayer();
         EngineHost.Frame();
-    }
-
-    // A new player; no monster, chest or event data.
-    public static void ResetPlayer()
-    {
-        foreach (Type module in new[] { typeof(UserResourceModule), typeof(UserArmyModule), typeof(DungeonModule), typeof(LeagueModule), typeof(ChestModule) })
-            module.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-        MonsterDataUtils.Kinds.Clear();
-        QuestEventMasteringDataHelper.BoostLevels.Clear();
-        ChestDataHelper.Chests.Clear();
-        DungeonsWindow.isEvent = false;
     }
 
     // Level 0, completed that many times, held by a boss of might 1000 with 4 promote steps.

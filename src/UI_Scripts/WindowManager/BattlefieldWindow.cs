@@ -1,6 +1,9 @@
+using System.Collections;
+using BattlefieldScripts;
 using MyVisual;
 using NewAssets.Scripts.UI_Scripts.UI_Controller_Scripts.BattleControllers;
 using UnityEngine;
+using UserData;
 
 namespace UI_Scripts.WindowManager
 {
@@ -53,6 +56,45 @@ namespace UI_Scripts.WindowManager
         {
             autocompleteButton.gameObject.SetActive(shown);
             autocompleteButton.SetLocked(!active);
+        }
+
+        /// <summary>
+        /// The battle that is played out, or was: each battle is auto-fought once.
+        /// </summary>
+        private FieldScriptWrapper.StartBattleArmyParams _autoFought;
+
+        public bool CanStartFakeAutoFight()
+        {
+            return WindowSwitcher.CurrentBattle != null && WindowSwitcher.CurrentBattle != _autoFought;
+        }
+
+        public void FakeAutoFight()
+        {
+            if (!CanStartFakeAutoFight())
+                return;
+            _autoFought = WindowSwitcher.CurrentBattle;
+            StartCoroutine(AutoFight(UserArmyModule.instance.GetArmyData(), _autoFought.enemyArmy));
+        }
+
+        /// <summary>
+        /// Plays the battle out by itself, one turn a second for each unit of the two armies, the sides
+        /// moving in turn; the stronger army wins, the player's on a tie.
+        /// </summary>
+        private IEnumerator AutoFight(ArmyData mine, ArmyData enemy)
+        {
+            int turns = Units(mine) + Units(enemy);
+            for (int turn = 1; turn <= turns; turn++)
+            {
+                SetTurnLabel(turn);
+                SetActiveSide(turn % 2 == 1);
+                yield return new WaitForSeconds(1f);
+            }
+            LevelCompletedWindow.ShowResult(mine.GetArmyPower() >= enemy.GetArmyPower());
+        }
+
+        private static int Units(ArmyData army)
+        {
+            return army.monsters.Count + (army.warlord == null ? 0 : 1);
         }
     }
 }

@@ -16,7 +16,6 @@ public class FbScriptTests : SceneTest
     public FbScriptTests()
     {
         FacebookHost.Clear();
-        typeof(FbScript).GetField("_canLoad", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
         LoginHelper.currentType = LoginHelper.LoginType.None;
         LoadingScreen.WaitingForCheckVersion = false;
     }

@@ -25,5 +25,18 @@ namespace NewAssets.Scripts.DataClasses.UserData
         public static float DungeonMightVeryEasyDist = 0.3f;
         public static int dungeon_boss_refresh_cost = 10;
         public static int dungeon_event_refresh_coef = 2;
+        public static bool show_notif_window = true;
+        public static int accept_notif_window_days = 7;
+        public static LeagueLock accept_notif_window_league_lock = new LeagueLock();
+
+        /// <summary>
+        /// Seconds away after which a restart is offered, for example 600; -1 turns the check off.
+        /// </summary>
+        public static float inactivity_time_to_reset = 600f;
+
+        /// <summary>
+        /// The settings are read: here they are the defaults above, there from the start.
+        /// </summary>
+        public static bool Inited = true;
     }
 }

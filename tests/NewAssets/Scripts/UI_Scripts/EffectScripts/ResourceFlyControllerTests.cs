@@ -31,7 +31,7 @@ public class ResourceFlyControllerTests : SceneTest
 
         EngineHost.Run(0.6f);
         Assert.Equal("first,", _calls);
-        Assert.Equal(new Vector3(100, 50, -20), effect.parts[0].transform.position);
+        Assert.True(effect.parts[0].transform.position == new Vector3(100, 50, -20));
         EngineHost.Run(0.1f);
         Assert.Equal("first,done", _calls);
         Assert.Null(Effect());

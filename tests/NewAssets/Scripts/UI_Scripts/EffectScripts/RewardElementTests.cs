@@ -11,7 +11,6 @@ public class RewardElementTests : SceneTest
 {
     public RewardElementTests()
     {
-        DungeonStartWindowTests.ResetPlayer();
         EngineHost.Frame();
     }
 
