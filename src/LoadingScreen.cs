@@ -84,6 +84,7 @@ public class LoadingScreen : MonoBehaviourExt
 
     public static void ShowButtons()
     {
+        instance.gameObject.SetActive(true);
         CustomLogger.Log("LoadingScreen: login buttons shown");
     }
 

@@ -20,12 +20,9 @@ namespace BattlefieldScripts
             }
 
             /// <summary>
-            /// The kind of battle, its level, the army the player fights and whether it plays itself.
+            /// The army the player fights.
             /// </summary>
-            public BattleType type;
-            public NewAssets.Scripts.DataClasses.MapData.LevelData level;
             public global::UserData.ArmyData enemyArmy;
-            public bool autoFight;
         }
     }
 }

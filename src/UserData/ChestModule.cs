@@ -10,8 +10,10 @@ namespace UserData
     {
         private static ChestModule _instance;
 
-        public readonly List<ChestData> chests = new List<ChestData>();
-        public int slots = 4;
+        /// <summary>
+        /// The chest slots still free.
+        /// </summary>
+        public int freeSlots = 4;
 
         public static ChestModule Instance
         {
@@ -23,7 +25,7 @@ namespace UserData
         /// </summary>
         public bool canAddChest
         {
-            get { return chests.Count < slots; }
+            get { return freeSlots > 0; }
         }
 
         /// <summary>

@@ -6,12 +6,10 @@ namespace UtilScripts
 {
     /// <summary>
     /// The interface, fight and voice sounds shipped under Resources/NewSounds (names starting with
-    /// int_, fight_ or vo_): their names, to preload, and their clips, loaded when it wakes.
+    /// int_, fight_ or vo_): their names, read when it wakes, to preload, and their clips.
     /// </summary>
     public class SoundInitializer : MonoBehaviourExt
     {
-        private readonly Dictionary<string, AudioClip> _sounds = new Dictionary<string, AudioClip>();
-
         public static SoundInitializer instance { get; private set; }
 
         public List<string> SoundFiles { get; private set; }
@@ -23,17 +21,13 @@ namespace UtilScripts
             foreach (AudioClip clip in Resources.LoadAll<AudioClip>("NewSounds"))
             {
                 if (clip.name.StartsWith("int_") || clip.name.StartsWith("fight_") || clip.name.StartsWith("vo_"))
-                {
-                    _sounds[clip.name] = clip;
                     SoundFiles.Add(clip.name);
-                }
             }
         }
 
         public AudioClip GetSound(string soundName)
         {
-            AudioClip clip;
-            return _sounds.TryGetValue(soundName, out clip) ? clip : null;
+            return SoundFiles.Contains(soundName) ? Resources.Load<AudioClip>("NewSounds/" + soundName) : null;
         }
     }
 }

@@ -9,13 +9,9 @@ namespace Facebook.Unity
 {
     public delegate void InitDelegate();
 
-    public delegate void FacebookDelegate<T>(T result) where T : IResult;
+    public delegate void FacebookDelegate<T>(T result);
 
-    public interface IResult
-    {
-    }
-
-    public interface ILoginResult : IResult
+    public interface ILoginResult
     {
     }
 

@@ -1,7 +1,7 @@
 // Stand-in for Unity IAP's receipt validation (UnityEngine.Purchasing.Security). A receipt validates only
 // when the stand-in store issued it: on Apple's store the app receipt lists every purchase made there,
-// on Google Play it holds its one purchase. Any other receipt throws IAPSecurityException. The store
-// keys (the tangles) name their store; the check rests on the store's own record.
+// on Google Play it holds its one purchase. Any other receipt, or one whose store's key (its tangle,
+// which names the store) the validator was not given, throws IAPSecurityException.
 using System;
 using System.Linq;
 using System.Text;
@@ -87,8 +87,13 @@ namespace UnityEngine.Purchasing.Security
 
     public class CrossPlatformValidator
     {
+        private readonly byte[] _googlePublicKey;
+        private readonly byte[] _appleRootCert;
+
         public CrossPlatformValidator(byte[] googlePublicKey, byte[] appleRootCert, string appBundleId)
         {
+            _googlePublicKey = googlePublicKey;
+            _appleRootCert = appleRootCert;
         }
 
         public IPurchaseReceipt[] Validate(string unityIAPReceipt)
@@ -96,6 +101,9 @@ namespace UnityEngine.Purchasing.Security
             Purchase purchase = StoreHost.Issued(unityIAPReceipt);
             if (purchase == null)
                 throw new IAPSecurityException("The receipt was not issued by the store");
+            byte[] key = purchase.store == GooglePlay.Name ? _googlePublicKey : _appleRootCert;
+            if (key == null || Encoding.UTF8.GetString(key) != purchase.store)
+                throw new IAPSecurityException("No key for the receipt's store " + purchase.store);
             if (purchase.store == GooglePlay.Name)
                 return new IPurchaseReceipt[] { new GooglePlayReceipt(purchase) };
             return StoreHost.Purchases.Where(p => p.store == AppleAppStore.Name).Select(p => new AppleInAppPurchaseReceipt(p)).ToArray<IPurchaseReceipt>();

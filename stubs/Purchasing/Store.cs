@@ -141,7 +141,7 @@ namespace UnityEngine.Purchasing
                 Pending.Remove(product.transactionID);
             }
 
-            public T GetExtension<T>() where T : IStoreExtension
+            public T GetExtension<T>()
             {
                 return (T)(object)this;
             }

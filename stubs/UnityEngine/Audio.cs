@@ -96,14 +96,9 @@ namespace UnityEngine
             _startFrame = EngineHost.FrameCount;
         }
 
-        public bool isDone
-        {
-            get { return EngineHost.FrameCount > _startFrame; }
-        }
-
         public override bool keepWaiting
         {
-            get { return !isDone; }
+            get { return EngineHost.FrameCount <= _startFrame; }
         }
 
         public AudioClip audioClip

@@ -1,7 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.Component, Behaviour and the colliders): a part of a
 // GameObject.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -22,11 +20,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
         }
 
         internal override void DestroyNow()

@@ -10,10 +10,7 @@ namespace UnityEngine
     {
         public Material(Shader shader)
         {
-            this.shader = shader;
         }
-
-        public Shader shader { get; set; }
 
         public Texture mainTexture { get; set; }
     }

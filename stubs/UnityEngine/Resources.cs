@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine.Resources and TextAsset): assets read from the files under
 // Application.dataPath + "/Resources/". A "<path>.prefab" file is the plainest form of a prefab: one
-// component type's full name a line; a "<path>.txt" or ".xml" file is a TextAsset; a ".wav" or ".ogg" file is an
-// AudioClip; a "<path>.json" file is a ScriptableObject of the requested type with those fields. Loaded
-// assets are cached.
+// component type's full name a line; a "<path>.txt", ".xml" or ".json" file is a TextAsset; a ".wav" or
+// ".ogg" file is an AudioClip; a "<path>.json" file asked for as a ScriptableObject is one of the requested
+// type with those fields. Loaded assets are cached.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -72,8 +72,8 @@ namespace UnityEngine
                 if (!File.Exists(file))
                     continue;
                 Object asset = extension == ".prefab" ? BuildPrefab(path, true)
-                    : extension == ".txt" || extension == ".xml" ? new TextAsset(File.ReadAllText(file))
-                    : extension == ".json" ? (Object)JsonConvert.DeserializeObject(File.ReadAllText(file), type)
+                    : extension == ".json" && typeof(ScriptableObject).IsAssignableFrom(type) ? (Object)JsonConvert.DeserializeObject(File.ReadAllText(file), type)
+                    : extension == ".txt" || extension == ".xml" || extension == ".json" ? new TextAsset(File.ReadAllText(file))
                     : (Object)AudioClip.FromBytes(Path.GetFileName(path), File.ReadAllBytes(file));
                 asset.name = Path.GetFileName(path);
                 return asset;
@@ -100,6 +100,7 @@ namespace UnityEngine
             {
                 yield return ".txt";
                 yield return ".xml";
+                yield return ".json";
             }
             if (type.IsAssignableFrom(typeof(AudioClip)))
             {

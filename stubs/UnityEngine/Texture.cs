@@ -1,19 +1,12 @@
 // Stand-in for the Unity engine's images (Shader, Texture, Texture2D, Color32, Rect). Nothing is
 // drawn: a texture holds the pixels its maker sets, and every shader is in the build.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Shader : Object
     {
-        private static readonly Dictionary<string, Shader> Shaders = new Dictionary<string, Shader>();
-
         public static Shader Find(string name)
         {
-            Shader shader;
-            if (!Shaders.TryGetValue(name, out shader))
-                Shaders[name] = shader = new Shader { name = name };
-            return shader;
+            return new Shader { name = name };
         }
     }
 
@@ -55,14 +48,6 @@ namespace UnityEngine
         public byte g;
         public byte b;
         public byte a;
-
-        public Color32(byte r, byte g, byte b, byte a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
     }
 
     /// <summary>

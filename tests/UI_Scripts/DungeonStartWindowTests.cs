@@ -52,7 +52,7 @@ public class DungeonStartWindowTests : SceneTest
         EngineHost.Frame();
         EngineHost.Click(W.autofightButton);
         var battle = WindowSwitcher.CurrentBattle;
-        Assert.True(battle.autoFight);
+        Assert.False(BattlefieldWindow.instance.CanStartFakeAutoFight());
         Assert.True(BattlefieldWindow.IsInstantiatedAndShown());
         Assert.False(DungeonStartWindow.IsInstantiatedAndShown());
         EngineHost.Frame();
@@ -60,7 +60,7 @@ public class DungeonStartWindowTests : SceneTest
 
         WindowManager.ShowWindow(DungeonStartWindow.NAME);
         EngineHost.Click(W.fightButton);
-        Assert.False(WindowSwitcher.CurrentBattle.autoFight);
+        Assert.True(BattlefieldWindow.instance.CanStartFakeAutoFight());
         Assert.Same(battle.enemyArmy, WindowSwitcher.CurrentBattle.enemyArmy);
     }
 

@@ -28,20 +28,20 @@ public class SwiperTests : SceneTest
     [Fact]
     public void ALongMoveInsideTheBandSwipesByItsDirection()
     {
-        Swipe(new Vector3(0, 0), new Vector3(50, 5));
+        Swipe(new Vector3(0, 0, 0), new Vector3(50, 5, 0));
         Assert.Equal((1, 0), (_swipes, _antiswipes));
 
-        Swipe(new Vector3(100, 0), new Vector3(30, 0));
+        Swipe(new Vector3(100, 0, 0), new Vector3(30, 0, 0));
         Assert.Equal((1, 1), (_swipes, _antiswipes));
     }
 
     [Fact]
     public void ShortMovesPointsOutsideTheBandAndDisallowedSwipesCallNothing()
     {
-        Swipe(new Vector3(0, 0), new Vector3(49, 0));
-        Swipe(new Vector3(0, 0), new Vector3(80, 10));
+        Swipe(new Vector3(0, 0, 0), new Vector3(49, 0, 0));
+        Swipe(new Vector3(0, 0, 0), new Vector3(80, 10, 0));
         _allowed = false;
-        Swipe(new Vector3(0, 0), new Vector3(80, 0));
+        Swipe(new Vector3(0, 0, 0), new Vector3(80, 0, 0));
 
         Assert.Equal((0, 0), (_swipes, _antiswipes));
     }

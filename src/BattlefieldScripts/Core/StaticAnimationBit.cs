@@ -6,7 +6,7 @@ namespace BattlefieldScripts.Core
     /// <summary>
     /// A lasting animation on a unit (a status look); the unit tells it of its triggers.
     /// </summary>
-    public class StaticAnimationBit : MonoBehaviourExt
+    public abstract class StaticAnimationBit : MonoBehaviourExt
     {
         protected FieldMonster _curMonster;
 
@@ -16,8 +16,6 @@ namespace BattlefieldScripts.Core
             monster.staticAnimations.Add(this);
         }
 
-        public virtual void InformTrigger(TriggerType trigger)
-        {
-        }
+        public abstract void InformTrigger(TriggerType trigger);
     }
 }

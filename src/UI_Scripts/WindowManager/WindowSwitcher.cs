@@ -28,16 +28,11 @@ namespace UI_Scripts.WindowManager
         /// </summary>
         public static void GoToDungeonFight(LevelData level, bool autofight, ArmyData npcArmy)
         {
-            CurrentBattle = new FieldScriptWrapper.StartBattleArmyParams
-            {
-                type = FieldScriptWrapper.StartBattleArmyParams.BattleType.Dungeon,
-                level = level,
-                enemyArmy = npcArmy,
-                autoFight = autofight
-            };
+            CurrentBattle = new FieldScriptWrapper.StartBattleArmyParams { enemyArmy = npcArmy };
             WindowManager.HideWindow(DungeonStartWindow.NAME);
-            WindowManager.HideWindow(DungeonsWindow.NAME);
-            WindowManager.ShowWindow(BattlefieldWindow.NAME);
+            GoTo(BattlefieldWindow.NAME);
+            if (autofight)
+                BattlefieldWindow.instance.FakeAutoFight();
         }
 
         /// <summary>
@@ -74,11 +69,7 @@ namespace UI_Scripts.WindowManager
         /// </summary>
         public static void GoToPvPFight(ArmyData opponent)
         {
-            CurrentBattle = new FieldScriptWrapper.StartBattleArmyParams
-            {
-                type = FieldScriptWrapper.StartBattleArmyParams.BattleType.PvP,
-                enemyArmy = opponent
-            };
+            CurrentBattle = new FieldScriptWrapper.StartBattleArmyParams { enemyArmy = opponent };
             GoTo(BattlefieldWindow.NAME);
         }
     }

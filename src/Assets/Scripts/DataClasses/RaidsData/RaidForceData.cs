@@ -23,12 +23,7 @@ namespace Assets.Scripts.DataClasses.RaidsData
 
         public int TimesHidden { get; set; }
 
-        public RaidUnitState State { get; set; }
-
-        public bool IsGoToFight
-        {
-            get { return State == RaidUnitState.GoToFight; }
-        }
+        public bool IsGoToFight { get; set; }
 
         public DateTime ArriveTime { get; set; }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using LogUtility;
 using Spine.Unity;
 using UnityEngine;
@@ -31,13 +30,13 @@ namespace Assets.Scripts.UtilScripts.Loaders
             SkeletonDataAsset element;
             if (!_elements.TryGetValue(name, out element))
             {
-                string file = Path.Combine(Application.dataPath, "Resources", "Animations", name + ".json");
-                if (!File.Exists(file))
+                var json = Resources.Load<TextAsset>("Animations/" + name);
+                if (json == null)
                 {
                     CustomLogger.LogError("AnimationAssetManager: no skeleton data named " + name);
                     return;
                 }
-                element = new SkeletonDataAsset { name = name, skeletonJSON = new TextAsset(File.ReadAllText(file)) };
+                element = new SkeletonDataAsset { name = name, skeletonJSON = json };
                 _elements.Add(name, element);
             }
             onLoaded(element, true);

@@ -19,11 +19,11 @@ namespace NewAssets.Scripts.UI_Scripts.UIElements
 
         /// <summary>
         /// Pays the price to open the closed level again; false, with nothing paid, when the level is
-        /// open already or the player cannot pay.
+        /// open already.
         /// </summary>
         public bool RefreshLevel(ResourceType currency, int price)
         {
-            if (opened || UserResourceModule.instance.GetResourceCount(currency) < price)
+            if (opened)
                 return false;
             UserResourceModule.instance.SpendResource(currency, price);
             return true;

@@ -7,10 +7,9 @@ namespace UI_Scripts.Windows.UtilScripts.BasicControls
     /// A hint with a title and a description, shown at a widget or a point until hidden. ShowHint uses
     /// one shared hint on the GUI layer.
     /// </summary>
+    [DefaultPrefab("Prefabs/UIElements/HintContainer")]
     public class HintContainer : MonoBehaviourExt
     {
-        private const string SharedPrefab = "Prefabs/UIElements/HintContainer";
-
         private static HintContainer _shared;
 
         public UILabel titleLabel;
@@ -21,10 +20,7 @@ namespace UI_Scripts.Windows.UtilScripts.BasicControls
             get
             {
                 if (_shared == null)
-                {
-                    _shared = Instantiate(Resources.Load<HintContainer>(SharedPrefab));
-                    _shared.transform.parent = Initializer.GetUIRoot(LayerName.GUI).transform;
-                }
+                    _shared = PrefabCreator.CreateDefault<HintContainer>(Initializer.GetUIRoot(LayerName.GUI).transform, "HintContainer", false);
                 return _shared;
             }
         }

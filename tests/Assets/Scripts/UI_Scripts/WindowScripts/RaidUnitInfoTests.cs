@@ -45,7 +45,7 @@ public class RaidUnitInfoTests : SceneTest, IDisposable
     private RaidForceDataVisual Show(bool mine, bool hidden, int gems)
     {
         UserResourceModule.instance.ChangeResource(ResourceType.Gems, gems);
-        var force = new RaidForceDataVisual { Id = 7, ProfileName = "Rival", IsMe = mine, Hidden = hidden, Power = hidden && !mine ? -1 : 700, TimesDiscovered = 2, TimesHidden = 1, ArriveTime = DateTimeModule.ServerNow.AddHours(1).AddSeconds(5) };
+        var force = new RaidForceDataVisual { Id = 7, ProfileName = "Rival", IsMe = mine, Hidden = hidden, Power = hidden && !mine ? -1 : 700, TimesDiscovered = 2, TimesHidden = 1, IsGoToFight = true, ArriveTime = DateTimeModule.ServerNow.AddHours(1).AddSeconds(5) };
         _popup.Init(force, () => _closed = true);
         EngineHost.Frame();
         return force;

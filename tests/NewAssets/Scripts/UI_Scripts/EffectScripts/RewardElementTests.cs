@@ -59,7 +59,7 @@ public class RewardElementTests : SceneTest
         ChestDataHelper.Chests.Add(new ChestData { name = "wood", descr = "Wooden", openTime = 3600, rewards = { new LevelReward { resource = ResourceType.Gold, quantity = 70 } } });
         var reward = new LevelReward { type = LevelReward.RewardType.Chest, chestName = "wood", quantity = 3 };
         Assert.False(Card(reward).chestSpeedButton.activeSelf);
-        ChestModule.Instance.slots = 0;
+        ChestModule.Instance.freeSlots = 0;
         UserResourceModule.instance.ChangeResource(ResourceType.Gems, 100);
         RewardElement card = Card(reward);
         Assert.Equal("x3", card.ChestCount.text);
