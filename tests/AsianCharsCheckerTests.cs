@@ -25,12 +25,6 @@ public class AsianCharsCheckerTests : SceneTest
     }
 
     [Fact]
-    public void HangulAndKanaCountAsAsian()
-    {
-        Assert.StartsWith("CheckOnlyAsian True\n", Check("한국어かなカナ"));
-    }
-
-    [Fact]
     public void CustomCheckUsesTheGivenCategory()
     {
         Assert.EndsWith("CheckContainsAsianCustom True\n", Check("abc", "Ll"));

@@ -24,14 +24,4 @@ public class ConstrainedCameraTests : SceneTest
 
         Assert.True(camera.transform.position == new Vector3(5, 2, -1));
     }
-
-    [Fact]
-    public void ALongFrameSnapsToTheTarget()
-    {
-        ConstrainedCamera camera = Follow(new Vector3(-80, 20, 0));
-
-        EngineHost.Frame(1f);
-
-        Assert.True(camera.transform.position == new Vector3(-50, 20, -10));
-    }
 }

@@ -1,4 +1,3 @@
-using Facebook.Unity;
 using NortetiaClient;
 using UI_Scripts.WindowManager;
 using UnityEngine;
@@ -22,23 +21,5 @@ public class LoadingScreenTests : SceneTest
         EngineHost.Click(LoadingScreen.instance.startButton);
         Assert.False(LoadingScreen.instance.gameObject.activeSelf);
         Assert.True(WindowScriptCore<MainWindow>.IsInstantiatedAndShown());
-    }
-
-    [Fact]
-    public void AFacebookSignInTheServerConfirmsLoadsTheFacebookProfile()
-    {
-        FacebookHost.Clear();
-        FacebookHost.SetUser("fb-user", "public_profile", "user_friends");
-        try
-        {
-            EngineHost.Run(0.2f);
-        }
-        finally
-        {
-            FacebookHost.Clear();
-        }
-
-        Assert.Equal(ProfileHandler.Instance.profiles["fb-user"].id, NameModule.MyProfileId);
-        Assert.True(LoadingScreen.ProfileLoaded);
     }
 }

@@ -24,6 +24,8 @@ public abstract class SceneTest
         ResetSoundManager();
         ResetPlayer();
         typeof(FbScript).GetField("_canLoad", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+        Facebook.Unity.FacebookHost.Clear();
+        NewAssets.Scripts.UtilScripts.GameSettings.loadFromAssets = false;
         Program.BuildScene();
     }
 
@@ -58,6 +60,15 @@ public abstract class SceneTest
             else
                 ((IList)value).Clear();
         }
+    }
+
+    /// <summary>
+    /// The source that plays the clip, or null.
+    /// </summary>
+    protected static AudioSource Source(string clip)
+    {
+        GameObject go = GameObject.Find("SOUND_" + clip);
+        return go == null ? null : go.GetComponent<AudioSource>();
     }
 
     public static string CaptureLog(Action action)

@@ -1,15 +1,9 @@
-using System;
 using NewAssets.Scripts.UtilScripts;
 using UnityEngine;
 using Xunit;
 
-public class SpriteAllasLoaderTests : SceneTest, IDisposable
+public class SpriteAllasLoaderTests : SceneTest
 {
-    public void Dispose()
-    {
-        GameSettings.loadFromAssets = false;
-    }
-
     private static SpriteAllasLoader Loader(string spriteName)
     {
         var loader = new GameObject("Icon").AddComponent<SpriteAllasLoader>();

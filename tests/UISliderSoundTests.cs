@@ -8,7 +8,7 @@ public class UISliderSoundTests : SceneTest
     {
         var slider = new GameObject("Slider").AddComponent<UISliderSound>().GetComponent<UISlider>();
         EngineHost.Frame();
-        AudioSource tick = GameObject.Find("SOUND_int_progress_bar").GetComponent<AudioSource>();
+        AudioSource tick = Source("int_progress_bar");
 
         slider.sliderValue = 0.95f;
         Assert.False(tick.isPlaying);

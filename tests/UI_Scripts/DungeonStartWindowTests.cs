@@ -56,7 +56,7 @@ public class DungeonStartWindowTests : SceneTest
         Assert.True(BattlefieldWindow.IsInstantiatedAndShown());
         Assert.False(DungeonStartWindow.IsInstantiatedAndShown());
         EngineHost.Frame();
-        Assert.True(GameObject.Find("SOUND_Int_fight_button").GetComponent<AudioSource>().isPlaying);
+        Assert.True(Source("Int_fight_button").isPlaying);
 
         WindowManager.ShowWindow(DungeonStartWindow.NAME);
         EngineHost.Click(W.fightButton);

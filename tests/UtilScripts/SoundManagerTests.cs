@@ -8,12 +8,6 @@ using Xunit;
 
 public class SoundManagerTests : SceneTest
 {
-    private static AudioSource Source(string clip)
-    {
-        GameObject go = GameObject.Find("SOUND_" + clip);
-        return go == null ? null : go.GetComponent<AudioSource>();
-    }
-
     [Fact]
     public void FirstRunSavesDefaultVolumesAndSetSoundVolumeChangesWhatPlays()
     {
@@ -162,16 +156,9 @@ public class SoundManagerTests : SceneTest
     {
         EngineHost.Frame();
         GameSettings.loadFromAssets = true;
-        try
-        {
-            SoundManager.Play("mus_fight4", SoundManager.SoundType.Music);
-            SoundManager.PlayWorldMusic();
-            EngineHost.Run(0.1f);
-        }
-        finally
-        {
-            GameSettings.loadFromAssets = false;
-        }
+        SoundManager.Play("mus_fight4", SoundManager.SoundType.Music);
+        SoundManager.PlayWorldMusic();
+        EngineHost.Run(0.1f);
 
         Assert.Null(Source("mus_fight4"));
         Assert.True(Source("mus_menu").isPlaying);

@@ -15,7 +15,6 @@ public class FbScriptTests : SceneTest
 
     public FbScriptTests()
     {
-        FacebookHost.Clear();
         LoginHelper.currentType = LoginHelper.LoginType.None;
         LoadingScreen.WaitingForCheckVersion = false;
     }
@@ -52,8 +51,9 @@ public class FbScriptTests : SceneTest
 
         FbScript.OnReload();
         Assert.False(FbScript.canLoad);
-        EngineHost.Frame();
+        EngineHost.Run(0.1f);
         Assert.True(FbScript.canLoad);
+        Assert.Equal(NortetiaClient.ProfileHandler.Instance.profiles["u1"].id, UserData.NameModule.MyProfileId);
 
         FbScript.instance.Logout();
         Assert.Contains("Permissions for login: [\"public_profile\"]", CaptureLog(() => FbScript.OnReload()));

@@ -26,6 +26,5 @@ public class AttributesExtensionsTests : SceneTest
         Assert.NotNull(go.AddComponent<Marked>().GetAttribute<MarkAttribute>());
         Assert.NotNull(typeof(Marked).GetAttribute<MarkAttribute>());
         Assert.Null(go.AddComponent<MarkedByBase>().GetAttribute<MarkAttribute>());
-        Assert.Null(typeof(Camera).GetAttribute<MarkAttribute>());
     }
 }

@@ -20,7 +20,6 @@ public class RaidUnitInfoTests : SceneTest, IDisposable
 
     public RaidUnitInfoTests()
     {
-        typeof(UserResourceModule).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         RaidsHandler.instance.forces.Clear();
         ProfileHandler.Instance.registeredActions.Clear();
         string path = typeof(RaidUnitInfo).GetCustomAttribute<DefaultPrefabAttribute>().ResourcesPath;

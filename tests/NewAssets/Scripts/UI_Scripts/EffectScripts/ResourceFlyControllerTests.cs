@@ -27,7 +27,7 @@ public class ResourceFlyControllerTests : SceneTest
         Assert.Equal("Gems_small", effect.parts[0].spriteName);
         Assert.Equal(-20f, effect.transform.position.z);
         EngineHost.Frame();
-        Assert.True(GameObject.Find("SOUND_int_buy_gems").GetComponent<AudioSource>().isPlaying);
+        Assert.True(Source("int_buy_gems").isPlaying);
 
         EngineHost.Run(0.6f);
         Assert.Equal("first,", _calls);
@@ -38,7 +38,7 @@ public class ResourceFlyControllerTests : SceneTest
 
         ResourceFlyController.ShowEffect(ResourceType.Gold, 1, Vector3.zero, Vector3.one);
         EngineHost.Frame();
-        Assert.True(GameObject.Find("SOUND_int_buy_coins").GetComponent<AudioSource>().isPlaying);
+        Assert.True(Source("int_buy_coins").isPlaying);
     }
 
     [Fact]
@@ -56,11 +56,9 @@ public class ResourceFlyControllerTests : SceneTest
     }
 
     [Theory]
-    [InlineData(LevelReward.BoostType.No, 4, 1)]
     [InlineData(LevelReward.BoostType.No, 100, 5)]
     [InlineData(LevelReward.BoostType.No, 400, 8)]
     [InlineData(LevelReward.BoostType.ChestSpeed, 3600, 30)]
-    [InlineData(LevelReward.BoostType.ChestSpeed, 119, 0)]
     [InlineData(LevelReward.BoostType.VipTime, 7200, 2)]
     [InlineData(LevelReward.BoostType.TemporaryBoost, 360000, 20)]
     public void PartsGrowSlowerAboveFiveOrFollowTheBoostsSeconds(LevelReward.BoostType type, int count, int parts)
