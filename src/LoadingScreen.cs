@@ -48,16 +48,25 @@ public class LoadingScreen : MonoBehaviourExt
     public static void Relogin()
     {
         CustomLogger.Log("LoadingScreen: relogin");
-        AccountCheckScript check = AccountCheckScript.Getinstance();
-        Login(check != null && !string.IsNullOrEmpty(check.curAccount) ? check.curAccount : LoginHelper.GetDeviceId());
+        Login(CheckedAccount() ?? LoginHelper.GetDeviceId());
     }
 
     /// <summary>
-    /// A Facebook sign-in the server confirmed lets the loading go on, with the Facebook account.
+    /// The account the account check is on, when a check runs; otherwise null.
+    /// </summary>
+    private static string CheckedAccount()
+    {
+        AccountCheckScript check = AccountCheckScript.Getinstance();
+        return check != null && !string.IsNullOrEmpty(check.curAccount) ? check.curAccount : null;
+    }
+
+    /// <summary>
+    /// A Facebook sign-in the server confirmed lets the loading go on, with the Facebook account,
+    /// unless an account check runs.
     /// </summary>
     private void Update()
     {
-        if (FbScript.canLoad && _account != FbScript.user_fb_id)
+        if (FbScript.canLoad && CheckedAccount() == null && _account != FbScript.user_fb_id)
             Login(FbScript.user_fb_id);
     }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Facebook.Unity;
 using NewAssets.Scripts.DataClasses;
 using NortetiaClient;
 using UI_Scripts.WindowManager;
@@ -20,6 +21,10 @@ public class AccountCheckScriptTests : SceneTest
     [Fact]
     public void WalksEachAccountOfTheAssetThroughTheGameAndEnds()
     {
+        LoadingScreen.WaitingForCheckVersion = false;
+        FacebookHost.SetUser("fb", "public_profile");
+        EngineHost.Run(0.1f);
+        Assert.Equal(ProfileHandler.Instance.profiles["fb"].id, NameModule.MyProfileId);
         var played = new List<float>();
         _check.StartCheck();
 

@@ -1,3 +1,4 @@
+using Spine.Unity;
 using UnityEngine;
 using Xunit;
 
@@ -61,5 +62,30 @@ public class SkeletonUnloaderScriptTests : SceneTest
 
         Assert.Equal(4, log.Split("no skeleton data named ghost").Length - 1);
         Assert.False(ghost.GetComponent<MeshRenderer>().enabled);
+    }
+
+    [Fact]
+    public void AStayLocalSkeletonLoadsNothingAndPlaysItsOwnData()
+    {
+        var local = new GameObject("Local");
+        local.SetActive(false);
+        local.AddComponent<MeshRenderer>();
+        var animation = local.AddComponent<SkeletonAnimation>();
+        animation.skeletonDataAsset = new SkeletonDataAsset { skeletonJSON = Resources.Load<TextAsset>("Animations/spineboy") };
+        var unloader = local.AddComponent<SkeletonUnloaderScript>();
+        unloader.stayLocal = true;
+        unloader.animationName = "Ghost";
+
+        string log = CaptureLog(() =>
+        {
+            local.SetActive(true);
+            animation.state.SetAnimation(0, "run", true);
+            EngineHost.Run(1f);
+        });
+
+        Assert.False(unloader.Loaded);
+        Assert.DoesNotContain("no skeleton data named ghost", log);
+        Assert.True(local.GetComponent<MeshRenderer>().enabled);
+        Assert.Equal("run", animation.state.GetCurrent(0).ToString());
     }
 }

@@ -28,6 +28,7 @@ public class SpineboyTests : SceneTest
         Assert.Equal("run", Current);
         Assert.Contains("start: jump", log);
         Assert.DoesNotContain("start: run", log);
+        Assert.InRange(log.IndexOf("0 jump: event footstep, 3"), 0, log.IndexOf("start: jump"));
         Assert.Contains("0 run: event footstep, 1", log);
         Assert.Contains("0 run: event footstep, 2", log);
     }

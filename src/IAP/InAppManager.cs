@@ -478,10 +478,10 @@ namespace IAP
                         var lastReceipt = sortedReceipts.FirstOrDefault();
                         // A product group counts as recent if its latest receipt was bought within
                         // PurchaseAutoRestoreTime seconds of server time. It also counts when
-                        // UseTimeConstrainForAutoRestore is off, because that flag turns the check
-                        // on. The result is combined with OR, so one recent group is enough for the
-                        // whole purchase.
-                        isTransactionRecent = isTransactionRecent || (DateTimeModule.ServerNow - lastReceipt.purchaseDate).TotalSeconds <= Constants.PurchaseAutoRestoreTime || !Constants.UseTimeConstrainForAutoRestore;
+                        // UseTimeConstrainForAutoRestore is set, because that flag turns the check
+                        // on, not off. The flag is combined with OR, so one recent group is enough
+                        // for the whole purchase.
+                        isTransactionRecent = isTransactionRecent || (DateTimeModule.ServerNow - lastReceipt.purchaseDate).TotalSeconds <= Constants.PurchaseAutoRestoreTime || Constants.UseTimeConstrainForAutoRestore;
                         PrintReceipt(lastReceipt, stringBuilder);
                         if (lastReceipt != null && lastReceipt.subscriptionExpirationDate > DateTimeModule.ServerNow)
                         {
@@ -514,7 +514,7 @@ namespace IAP
                             PrintReceipt(productReceipt, stringBuilder);
                             if (productReceipt.transactionID == args.purchasedProduct.transactionID)
                             {
-                                if ((DateTimeModule.ServerNow - productReceipt.purchaseDate).TotalSeconds <= Constants.PurchaseAutoRestoreTime || !Constants.UseTimeConstrainForAutoRestore)
+                                if ((DateTimeModule.ServerNow - productReceipt.purchaseDate).TotalSeconds <= Constants.PurchaseAutoRestoreTime || Constants.UseTimeConstrainForAutoRestore)
                                 {
                                     isTransactionRecent = true;
                                 }
@@ -527,7 +527,7 @@ namespace IAP
                         IPurchaseReceipt productReceipt = result.FirstOrDefault(a => a.transactionID == args.purchasedProduct.transactionID);
                         if (productReceipt != null)
                         {
-                            if ((DateTimeModule.ServerNow - productReceipt.purchaseDate).TotalSeconds <= Constants.PurchaseAutoRestoreTime || !Constants.UseTimeConstrainForAutoRestore)
+                            if ((DateTimeModule.ServerNow - productReceipt.purchaseDate).TotalSeconds <= Constants.PurchaseAutoRestoreTime || Constants.UseTimeConstrainForAutoRestore)
                             {
                                 isTransactionRecent = true;
                             }

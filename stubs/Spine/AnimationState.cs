@@ -229,9 +229,10 @@ namespace Spine
         }
 
         /// <summary>
-        /// Advances each track: a queued entry whose delay has passed replaces the current one, the
-        /// current one poses the skeleton and fires its events, and one that does not loop ends after its
-        /// last key when nothing is queued. Then the bones take their world positions.
+        /// Advances each track: the current entry poses the skeleton and fires its events, up to the
+        /// switch when a queued entry's delay has passed; it then ends and the queued one plays on. One
+        /// that does not loop ends after its last key when nothing is queued. Then the bones take their
+        /// world positions.
         /// </summary>
         internal void Update(float delta)
         {
@@ -244,6 +245,7 @@ namespace Spine
                 entry.time += delta;
                 if (entry.next != null && entry.time >= entry.next.delay)
                 {
+                    Apply(i, entry, lastTime, entry.next.delay);
                     entry.next.time = entry.time - entry.next.delay;
                     lastTime = 0f;
                     End?.Invoke(this, i);
@@ -251,10 +253,7 @@ namespace Spine
                 }
                 if (entry.time < 0f)
                     continue;
-                var events = new ExposedList<Event>();
-                entry.animation.Apply(_skeleton, Math.Max(lastTime, 0f), entry.time, entry.loop, events);
-                foreach (Event e in events)
-                    Event?.Invoke(this, i, e);
+                Apply(i, entry, lastTime, entry.time);
                 if (!entry.loop && entry.next == null && entry.time >= entry.animation.Duration)
                 {
                     End?.Invoke(this, i);
@@ -262,6 +261,19 @@ namespace Spine
                 }
             }
             _skeleton.UpdateWorldTransform();
+        }
+
+        /// <summary>
+        /// Poses the skeleton with the entry from lastTime to time and fires the events keyed between.
+        /// </summary>
+        private void Apply(int trackIndex, TrackEntry entry, float lastTime, float time)
+        {
+            if (time < 0f)
+                return;
+            var events = new ExposedList<Event>();
+            entry.animation.Apply(_skeleton, Math.Max(lastTime, 0f), time, entry.loop, events);
+            foreach (Event e in events)
+                Event?.Invoke(this, trackIndex, e);
         }
     }
 }

@@ -112,20 +112,28 @@ public class InAppManagerTests : SceneTest
     }
 
     [Fact]
-    public void ARecentPurchaseIsConfirmedByTheServerAndAnOldOneCompletedUnchecked()
+    public void WhileTheTimeConstrainFlagIsSetAnOldPurchaseIsConfirmedByTheServerToo()
     {
         EngineHost.Frame();
-        StoreHost.Approve("gems");
-        string recent = Buy("gems");
-        Assert.True(StoreHost.IsPending(recent));
-        EngineHost.Frame();
-        Assert.False(StoreHost.IsPending(recent));
-        Assert.Contains("Purchase(4.99, USD, gems, gems, " + recent + ")", AnalyticsHost.Events);
-
-        StoreHost.Approve("gems", DateTime.UtcNow.AddDays(-2));
+        StoreHost.Approve("gems", DateTime.UtcNow.AddDays(-3));
         string old = Buy("gems");
+        Assert.True(StoreHost.IsPending(old));
+        EngineHost.Frame();
         Assert.False(StoreHost.IsPending(old));
-        Assert.DoesNotContain(AnalyticsHost.Events, e => e.EndsWith(old + ")"));
+        Assert.Contains("Purchase(4.99, USD, gems, gems, " + old + ")", AnalyticsHost.Events);
+
+        Constants.UseTimeConstrainForAutoRestore = false;
+        try
+        {
+            StoreHost.Approve("gems", DateTime.UtcNow.AddDays(-3));
+            string outside = Buy("gems");
+            Assert.False(StoreHost.IsPending(outside));
+            Assert.DoesNotContain(AnalyticsHost.Events, e => e.EndsWith(outside + ")"));
+        }
+        finally
+        {
+            Constants.UseTimeConstrainForAutoRestore = true;
+        }
     }
 
     [Fact]

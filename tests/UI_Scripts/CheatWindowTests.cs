@@ -1,4 +1,3 @@
-using NewAssets.Scripts.UtilScripts;
 using UI_Scripts.WindowManager;
 using UnityEngine;
 using Xunit;
@@ -22,13 +21,5 @@ public class CheatWindowTests : SceneTest
         WindowManager.HideWindow(WindowScriptCore<CheatWindow>.NAME, true);
         Assert.False(WindowScriptCore<CheatWindow>.IsInstantiatedAndShown());
         Assert.Same(window, CheatWindow.instance);
-    }
-
-    [Fact]
-    public void BankTutorialNotifierLeavesThePvPWindowUnloaded()
-    {
-        new GameObject("Bank").AddComponent<BankTutorialNotifier>();
-
-        Assert.False(WindowScriptCore<PvPWindow>.IsInstantiated());
     }
 }

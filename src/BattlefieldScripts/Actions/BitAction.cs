@@ -27,6 +27,8 @@ namespace BattlefieldScripts.Actions
         {
             _myMonster = myMonster;
             _affected = myMonster;
+            if (myMonster is FieldMonster)
+                _animation.Init(((FieldMonster)myMonster).visualElement);
         }
 
         /// <summary>

@@ -1,7 +1,7 @@
 // Stand-in for the Spine runtime's Unity part (Spine.Unity, and SkeletonAnimation in the global
 // namespace): the skeleton data asset holds the exported skeleton JSON; the SkeletonAnimation component
-// builds the skeleton and its animation state from it and advances the state each Update. Meshes are
-// plain engine objects; nothing is drawn.
+// builds the skeleton and its animation state from it (when it wakes with the data assigned, or on
+// Initialize) and advances the state each Update. Meshes are plain engine objects; nothing is drawn.
 using Newtonsoft.Json;
 using Spine;
 using Spine.Custom;
@@ -67,6 +67,11 @@ public class SkeletonAnimation : MonoBehaviour
             return;
         skeleton = new Skeleton(skeletonDataAsset.GetSkeletonData());
         state = new Spine.AnimationState(skeleton);
+    }
+
+    private void Awake()
+    {
+        Initialize(false);
     }
 
     private void Update()

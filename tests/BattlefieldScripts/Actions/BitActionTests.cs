@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using BattlefieldScripts;
 using BattlefieldScripts.Actions;
@@ -93,6 +94,24 @@ public class BitActionTests : SceneTest
         value = 0;
         Assert.Equal((false, null), Perform(new ChangeParamAction(new BitActionAnimation(), ParamType.Health, formula), a));
         Assert.Equal((false, null), Perform(new BleedingAction(new BitActionAnimation(), formula), a));
+    }
+
+    [Fact]
+    public void ABleedingChainHitsEveryTargetHalfASecondApartAndReportsOnce()
+    {
+        FieldMonster a = Unit(1, 5), b = Unit(1, 5), c = Unit(1, 5);
+        int reports = 0;
+        var bleeding = new BleedingAction(new ChainAttackAnimation("Hit"), new ParamIntValueClass(() => -2));
+        bleeding.Init(Unit(1, 5), null, null, null, null);
+        var targets = new Dictionary<Vector2, FieldMonster> { { new Vector2(0, 0), a }, { new Vector2(1, 0), b }, { new Vector2(2, 0), c } };
+        bleeding.PerformAction(targets, (done, unit) => reports++);
+
+        EngineHost.Run(0.4f);
+        Assert.Equal((3, 5, 5), ((int)a.Health, (int)b.Health, (int)c.Health));
+        EngineHost.Run(0.2f);
+        Assert.Equal((3, 5), ((int)b.Health, (int)c.Health));
+        EngineHost.Run(0.5f);
+        Assert.Equal((3, 1), ((int)c.Health, reports));
     }
 
     [Fact]

@@ -9,7 +9,7 @@ namespace NewAssets.Scripts.DataClasses.UserData
         public static float AiPlacementDelay = 1f;
 
         /// <summary>
-        /// The most seconds since a purchase for it to count as recent, when UseTimeConstrainForAutoRestore is on.
+        /// The most seconds since a purchase for it to count as recent; UseTimeConstrainForAutoRestore counts every purchase as recent.
         /// </summary>
         public static int PurchaseAutoRestoreTime = 86400;
         public static bool UseTimeConstrainForAutoRestore = true;
