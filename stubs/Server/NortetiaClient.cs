@@ -1,5 +1,5 @@
-// Stand-in for the game's server client (namespace NortetiaClient): the handlers the joined files call.
-// The server answers on a later frame, computed from the request and the state it keeps. Its purchase
+// Stand-in for the game's server client (namespace NortetiaClient): the payments handler, and the
+// connection that hands the answers back. The server answers on a later frame, computed from the request and the state it keeps. Its purchase
 // checks answer unpaid unless the store issued the receipt for that transaction (so only a purchase a
 // test's own call approved passes), and the transaction is the asking profile's.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the game's server client (NortetiaClient's PvP matchmaking): it answers on the next frame
-// with an opponent as strong as the asking army, its monsters' copies.
+// with an opponent as strong as the asking army: the same monsters in a new list.
 using System;
 using System.Collections.Generic;
 using UserData;

@@ -17,9 +17,8 @@ namespace UnityEngine
 
         public float length { get; private set; }
 
-        public bool UnloadAudioData()
+        public void UnloadAudioData()
         {
-            return true;
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's small services: Time, Input, Debug (the console), PlayerPrefs (in
-// memory), Application, Camera (a screen point is the world point), KeyCode and RuntimePlatform.
+// memory), Application, Camera (a screen point is the world point) and KeyCode.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

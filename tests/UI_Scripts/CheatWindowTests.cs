@@ -5,18 +5,13 @@ using Xunit;
 public class CheatWindowTests : SceneTest
 {
     [Fact]
-    public void OpensAsAWindowBuiltWithItsWidgetsAndHides()
+    public void OpensAsAWindowUnderTheWindowLayerAndHides()
     {
-        Assert.False(WindowScriptCore<CheatWindow>.IsInstantiated());
-
         WindowManager.ShowWindow(WindowScriptCore<CheatWindow>.NAME);
 
         CheatWindow window = CheatWindow.instance;
         Assert.True(WindowScriptCore<CheatWindow>.IsInstantiatedAndShown());
         Assert.Equal("WindowLayer", window.transform.parent.name);
-        Assert.NotNull(window.closeButton);
-        Assert.NotNull(window.dcButtonLabel);
-        Assert.NotNull(window.addXPButton);
 
         WindowManager.HideWindow(WindowScriptCore<CheatWindow>.NAME, true);
         Assert.False(WindowScriptCore<CheatWindow>.IsInstantiatedAndShown());

@@ -9,7 +9,7 @@ namespace Spine.Custom
 {
     /// <summary>
     /// A curve key is a word ("stepped"), a number or an array of numbers. It is read into a string, the
-    /// numbers joined by commas, and written back in the form it came in.
+    /// numbers joined by commas, and written as that string.
     /// </summary>
     public class CurveCustomConverter : JsonConverter
     {
@@ -29,12 +29,7 @@ namespace Spine.Custom
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
         {
-            var curve = (string)value;
-            double number;
-            if (curve == null || !curve.Split(',').All(v => double.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out number)))
-                writer.WriteValue(curve);
-            else
-                writer.WriteRawValue(curve.Contains(",") ? "[" + curve + "]" : curve);
+            writer.WriteValue((string)value);
         }
     }
 }

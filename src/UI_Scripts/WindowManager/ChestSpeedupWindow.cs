@@ -1,5 +1,6 @@
 using System;
 using NewAssets.Scripts.DataClasses;
+using NewAssets.Scripts.UtilScripts;
 using UnityEngine;
 using UserData;
 using UtilScripts.ControlScripts;
@@ -30,7 +31,7 @@ namespace UI_Scripts.WindowManager
             _price = ChestOwnedData.GetPriceForTime(chest.openTime, chest.speedMultiplier);
             descrLabel.text = Localization.Localize(descr);
             countLabel.text = "x" + quantity;
-            priceLabel.text = _price + "[gem]";
+            priceLabel.text = _price + UserResourcesUtil.GetResourceTextSprite(ResourceType.Gems);
             WindowManager.ShowWindow(NAME);
         }
 

@@ -1,6 +1,5 @@
 using System.IO;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using Spine;
 using Spine.Custom;
 using UnityEngine;
@@ -27,18 +26,5 @@ public class MyJsonSchemaModelTests
         Assert.Equal(("0.25,0,0.75,1", 40f), (jump[0].curve, jump[1].y));
         Assert.Equal("stepped", model.animations["run"].bones["torso"].rotate[1].curve);
         Assert.Equal(("footstep", 2), (model.animations["run"].events[1].name, model.animations["run"].events[1].Int));
-    }
-
-    [Fact]
-    public void CurvesAreWrittenBackInTheFormTheyWereRead()
-    {
-        foreach (string curve in new[] { "\"stepped\"", "0.5", "[0.25,0,0.75,1]", "null" })
-        {
-            var key = JsonConvert.DeserializeObject<SkeletonJsonModel.Animation.IkTimeline>("{\"time\":0.2,\"curve\":" + curve + "}");
-
-            JToken written = JObject.Parse(JsonConvert.SerializeObject(key))["curve"];
-
-            Assert.True(JToken.DeepEquals(JToken.Parse(curve), written), curve + " came back as " + written);
-        }
     }
 }

@@ -5,7 +5,7 @@ namespace NewAssets.Scripts.UtilScripts
     public static class ApplicationExt
     {
         /// <summary>
-        /// True in play mode, false in the editor.
+        /// True in play mode, false outside it.
         /// </summary>
         public static bool IsPlaying
         {

@@ -5,11 +5,12 @@ namespace NewAssets.Scripts.UtilScripts
     public static class UserResourcesUtil
     {
         /// <summary>
-        /// The label font's symbol for the resource's icon, written after a price: [Gems] for gems.
+        /// The label font's symbol for the resource's icon, written after a price: [gem] for gems, as
+        /// DungeonBossRefreshWindow writes it, and [Gold] for gold.
         /// </summary>
         public static string GetResourceTextSprite(ResourceType type)
         {
-            return "[" + type + "]";
+            return type == ResourceType.Gems ? "[gem]" : "[" + type + "]";
         }
 
         /// <summary>

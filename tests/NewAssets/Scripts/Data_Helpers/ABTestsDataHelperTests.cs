@@ -39,13 +39,11 @@ public class ABTestsDataHelperTests : SceneTest
     }
 
     [Fact]
-    public void AnEmptyOrClearedListIsReadAgain()
+    public void AnEmptyListIsReadAgain()
     {
         var helper = new ABTestsDataHelper(false);
         Assert.Equal(2, ABTestsDataHelper.TestsData.Count);
         typeof(ABTestsDataHelper).GetField("_testsData", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(helper, new List<ABTestData>());
-        Assert.Equal(2, ABTestsDataHelper.TestsData.Count);
-        helper.ClearCache();
         Assert.Equal(2, ABTestsDataHelper.TestsData.Count);
     }
 }

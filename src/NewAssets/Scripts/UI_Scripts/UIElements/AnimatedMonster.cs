@@ -10,14 +10,11 @@ namespace NewAssets.Scripts.UI_Scripts.UIElements
     /// </summary>
     public class AnimatedMonster : MonoBehaviourExt
     {
-        public MonsterData monster { get; private set; }
-
         /// <summary>
-        /// Shows the monster, then calls onShown when there is one.
+        /// Shows the monster (its animation is art that is not here), then calls onShown when there is one.
         /// </summary>
         public void Init(MonsterData data, VoidDelegate onShown)
         {
-            monster = data;
             onShown.SafeInvoke();
         }
     }

@@ -71,7 +71,7 @@ public class RaidUnitInfoTests : SceneTest, IDisposable
         Assert.StartsWith("01:00:0", Text("Arrive_TF"));
         Assert.Equal("Troops: hidden", Text("Troops_TF"));
         Assert.Equal("eye_icon", Part<UISprite>("TroopsHidden").spriteName);
-        Assert.Equal("30[Gems]", Text("DiscoverButtonPrice"));
+        Assert.Equal("30[gem]", Text("DiscoverButtonPrice"));
         Assert.True(Part<ChangeStateButton>("DiscoverButton").isActiveAndEnabled);
         Assert.False(Part<ChangeStateButton>("HideButton").isActiveAndEnabled);
         Assert.False(Part<ChangeStateButton>("SpeedupButton").isActiveAndEnabled);
@@ -91,7 +91,7 @@ public class RaidUnitInfoTests : SceneTest, IDisposable
         RaidConstantsDataHelper.raid_hide_base_cost_value = 20;
         Show(true, false, 0);
         Assert.Equal("Troops: 700", Text("Troops_TF"));
-        Assert.Equal("40[Gems]", Text("HideButtonPrice"));
+        Assert.Equal("40[gem]", Text("HideButtonPrice"));
         Assert.True(Part<ChangeStateButton>("HideButton").isActiveAndEnabled);
         Assert.Equal(1f, Part<UISprite>("BG").transform.localScale.y);
 
@@ -170,7 +170,7 @@ public class RaidUnitInfoTests : SceneTest, IDisposable
 
         Press("DiscoverButton");
         Assert.True(WindowScriptCore<NotEnoughWindow>.IsInstantiatedAndShown());
-        Assert.Equal("25[Gems]", NotEnoughWindow.instance.amountLabel.text);
+        Assert.Equal("25[gem]", NotEnoughWindow.instance.amountLabel.text);
         Assert.Equal(2, force.TimesDiscovered);
 
         EngineHost.Frame();
