@@ -146,6 +146,11 @@ public class AtlasCreator : MonoBehaviourExt {
     } else {
       oneSprite = CreateSprite(pic_texture);
     }
+    // CreateSprite_New gives no entry for a texture that is not a Texture2D or has no opaque pixel;
+    // the atlas is then left without a texture or sprites, as for a null texture.
+    if (oneSprite == null) {
+      return;
+    }
     List<SpriteEntry> sprites = new List<SpriteEntry>() {
         oneSprite
       };

@@ -41,7 +41,7 @@ public class AtlasCreatorTests : SceneTest
     }
 
     [Fact]
-    public void TheCacheGivesTheAtlasBuiltFirstUnderANameUntilItIsRemoved()
+    public void TheCacheGivesTheAtlasBuiltFirstUnderANameUntilItIsRemovedAndNoPictureGivesNoSprite()
     {
         UIAtlas first = AtlasCreator.TryCreateOnePictureAtlas(Picture("a"), "Cached", null);
         try
@@ -59,6 +59,7 @@ public class AtlasCreatorTests : SceneTest
         Assert.NotSame(first, second);
         Assert.Empty(second.spriteList);
         Assert.Contains("There are some textures missing!", log);
+        Assert.Empty(AtlasCreator.CreateOnePictureAtlas(new Texture2D(8, 8), "Blank", null).spriteList);
     }
 
     [Fact]

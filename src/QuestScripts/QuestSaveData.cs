@@ -103,7 +103,7 @@ namespace QuestScripts
 
         /// <summary>
         /// ConvertAll builds a new list that holds the same reward elements, so adding or removing
-        /// rewards on one side does not change the other.
+        /// rewards on one side does not change the other. Null rewards stay null.
         /// </summary>
         public QuestSaveData ToQuestSaveData()
         {
@@ -115,7 +115,7 @@ namespace QuestScripts
                 isStarted = isStarted,
                 isCollected = isCollected,
                 eventId = eventId,
-                rewards = rewards.ConvertAll(r => r)
+                rewards = rewards == null ? null : rewards.ConvertAll(r => r)
             };
         }
 

@@ -1,7 +1,7 @@
 // Stand-in for the DOTween tween plug-in (DG.Tweening): DOTween.To moves a value from where it is to the
 // end value over the duration, through the ease, calling the setter each frame. A hidden component on
 // the player loop drives the tweens; a tween waits out its delay, starts from the getter's value then,
-// and calls OnComplete when it ends. Kill stops it.
+// and calls OnComplete when it ends. Kill stops it; Kill(true) completes it first.
 using System;
 using System.Collections.Generic;
 using DG.Tweening.Core;
@@ -189,8 +189,13 @@ namespace DG.Tweening
             return t;
         }
 
-        public static void Kill(this Tween t)
+        /// <summary>
+        /// With complete, a running tween first jumps to its end and calls OnComplete.
+        /// </summary>
+        public static void Kill(this Tween t, bool complete = false)
         {
+            if (complete && !t.killed && t.Step(float.PositiveInfinity) && t.onComplete != null)
+                t.onComplete();
             t.killed = true;
         }
     }

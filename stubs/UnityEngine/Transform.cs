@@ -31,6 +31,17 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// With worldPositionStays false the local position and scale are kept under the new parent.
+        /// </summary>
+        public void SetParent(Transform newParent, bool worldPositionStays)
+        {
+            Vector3 local = localPosition;
+            parent = newParent;
+            if (!worldPositionStays)
+                localPosition = local;
+        }
+
         public Vector3 lossyScale
         {
             get { return ReferenceEquals(_parent, null) ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }

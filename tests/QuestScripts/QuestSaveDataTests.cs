@@ -27,12 +27,14 @@ public class QuestSaveDataTests
     }
 
     [Fact]
-    public void NullStaysNullBothWays()
+    public void NullStaysNullBothWaysAndSoDoNullRewards()
     {
         QuestSaveDataObscured obscured = (QuestSaveData)null;
         QuestSaveData plain = (QuestSaveDataObscured)null;
 
         Assert.Null(obscured);
         Assert.Null(plain);
+        QuestSaveData fresh = new QuestSaveDataObscured(4);
+        Assert.Equal((4, null), (fresh.id, fresh.rewards));
     }
 }

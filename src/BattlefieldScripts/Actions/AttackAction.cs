@@ -20,8 +20,7 @@ namespace BattlefieldScripts.Actions
         }
 
         /// <summary>
-        /// Animations are bound only when the owner is a FieldMonster, but PerformAction always
-        /// casts the owner to FieldMonster.
+        /// Animations are bound only when the owner is a FieldMonster.
         /// </summary>
         public override void Init(FieldElement myMonster, FieldParameters parameters, ArmyControllerCore controller, FieldRandom random, BoolDelegate isRanged)
         {
@@ -42,8 +41,8 @@ namespace BattlefieldScripts.Actions
             int curVal = _val.GetValue(_affected);
             
             
-            // An owner that cannot attack ends the action as failed and plays nothing.
-            if (!((FieldMonster) _myMonster).canAttack)
+            // A unit that cannot attack ends the action as failed and plays nothing.
+            if (_myMonster is FieldMonster && !((FieldMonster) _myMonster).canAttack)
             {
                 onCompleted(false, null);
                 return;

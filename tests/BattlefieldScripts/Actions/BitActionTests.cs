@@ -34,7 +34,7 @@ public class BitActionTests : SceneTest
         return PerformAs(action, Unit(1, 5), targets);
     }
 
-    private (bool, FieldElement)? PerformAs(BitAction action, FieldMonster owner, params FieldMonster[] targets)
+    private (bool, FieldElement)? PerformAs(BitAction action, FieldElement owner, params FieldMonster[] targets)
     {
         _result = null;
         action.Init(owner, null, null, null, null);
@@ -58,7 +58,7 @@ public class BitActionTests : SceneTest
     }
 
     [Fact]
-    public void AttackWithoutAttackDoesNothingAndARangedOnePlaysTheRangedAnimation()
+    public void AttackWithoutAttackDoesNothingAnOwnerNotAUnitAttacksAndARangedOnePlaysTheRangedAnimation()
     {
         FieldMonster target = Unit(1, 5, SkillType.EvadeRanged, "100");
         bool ranged = false;
@@ -68,6 +68,9 @@ public class BitActionTests : SceneTest
         Assert.False(target.CanCounter);
         Assert.Equal((true, target), Perform(attack, target));
         Assert.Equal(2, (int)target.Health);
+        FieldMonster other = Unit(1, 5);
+        Assert.Equal((true, other), PerformAs(attack, new FieldElement(), other));
+        Assert.Equal(2, (int)other.Health);
 
         ranged = true;
         Assert.Null(Perform(attack, target));

@@ -262,10 +262,10 @@ namespace NewAssets.Scripts.UI_Scripts.EffectScripts
                         return;
                     }
                     // `tween` holds whichever of the shake or count tween started last, and this
-                    // Kill stops that one.
+                    // Kill completes and stops that one, so the shake puts the label back.
                     if (tween != null)
                     {
-                        tween.Kill();
+                        tween.Kill(true);
                     }
                     tween = DOTween.To(() => countRaw, UpdateCount, targetCount, ANIMATION_TIME);
                     tween.OnComplete(() => { tween = null; });
@@ -337,13 +337,11 @@ namespace NewAssets.Scripts.UI_Scripts.EffectScripts
 
         public static RewardElement Create(Transform parent, bool seasonEnd = false)
         {
-            // Scale is always copied from the ShockReward prefab, even when the season-end prefab
-            // is chosen.
+            // Scale is copied from the chosen prefab.
             GameObject go = Instantiate<GameObject>(seasonEnd ? seasonEndPrefab : prefab);
-            go.transform.localScale = prefab.transform.localScale;
-            // Setting transform.parent keeps the world transform, so the local position and scale
-            // are recomputed relative to the parent.
-            go.transform.parent = parent;
+            go.transform.localScale = (seasonEnd ? seasonEndPrefab : prefab).transform.localScale;
+            // The local position and scale are kept under the parent.
+            go.transform.SetParent(parent, false);
 
             return go.GetComponent<RewardElement>();
         }

@@ -33,6 +33,12 @@ public class RewardElementTests : SceneTest
         Assert.Equal("x50", card.count.text);
 
         Assert.Equal("SeasonEndReward", Card(new LevelReward { title = "Fine" }, true).name);
+
+        Transform grid = new GameObject("Grid").transform;
+        grid.localPosition = new Vector3(100, 40, 0);
+        grid.localScale = new Vector3(2, 2, 1);
+        RewardElement placed = RewardElement.Create(grid);
+        Assert.Equal((Vector3.zero, new Vector3(2, 2, 1)), (placed.transform.localPosition, placed.transform.lossyScale));
     }
 
     [Fact]
