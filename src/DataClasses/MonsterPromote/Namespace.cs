@@ -1,4 +1,4 @@
-// Only has to exist: the reward card imports it and uses nothing from it yet.
+// Only has to exist: the reward card imports it and uses nothing from it.
 namespace DataClasses.MonsterPromote
 {
 }
