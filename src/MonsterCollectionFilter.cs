@@ -25,17 +25,14 @@ public class MonsterCollectionFilter
     {
         // Exclusion is by kind: a monster is dropped when any entry in toExclude shares its
         // staticData. A null toExclude drops nothing.
-        var temp = monsterCollection.FindAll(monster => MonsterDataUtils.MonsterFits(fData, monster) && (toExclude == null || !ContainsMonsterType(monster.staticData, toExclude)));
-
-        return temp;
+        return monsterCollection.FindAll(monster => MonsterDataUtils.MonsterFits(fData, monster) && (toExclude == null || !ContainsMonsterType(monster.staticData, toExclude)));
     }
     /// <summary>
     /// FilterDelegate must be set first; an instance made with the public constructor has none.
     /// </summary>
     public List<MonsterData> ApplyFilters(List<MonsterData> monsters)
     {
-        var temp = monsters.FindAll(monster => FilterDelegate(monster));
-        return temp;
+        return monsters.FindAll(monster => FilterDelegate(monster));
     }
     public static MonsterCollectionFilter CreateCustomFilter(MonsterFilterDelegate filterDelegate)
     {

@@ -69,22 +69,20 @@ namespace BattlefieldScripts
 
             List<SkillHandData> skillHand = new List<SkillHandData>();
             MonsterData warlord = _parameters.GetWarlord(_side).data;
-            foreach (var tt in skillTriggers)
+            foreach (var trigger in skillTriggers)
             {
                 // Both lists are read by the same index, so the shorter one bounds the loop. Only
                 // the first skill matching each trigger is shown. Triggers with no match add
                 // nothing.
                 for (int i = 0; i < warlord.skills.Count && i < warlord.skillValues.Count; i++)
                 {
-                    if (warlord.skills[i].trigger == tt)
+                    if (warlord.skills[i].trigger == trigger)
                     {
-                        string value = GetValue(warlord.skillValues[i]);
-                        SkillHandData shd = new SkillHandData()
+                        skillHand.Add(new SkillHandData()
                         {
                             data = warlord.skills[i],
-                            value = value
-                        };
-                        skillHand.Add(shd);
+                            value = GetValue(warlord.skillValues[i])
+                        });
                         break;
                     }
                 }
@@ -116,8 +114,7 @@ namespace BattlefieldScripts
                         return x.monster_id == step.chosenMonster;
                     });
 
-                    List<MonsterData> list = new List<MonsterData>() { monsterData };
-                    _window.handController.InformCardsRemoved(list);
+                    _window.handController.InformCardsRemoved(new List<MonsterData>() { monsterData });
                     onChosen(monsterData, step.chosenPlace);
                     // The turn label counts card placements only. Skill uses leave it unchanged.
                     _turnCount++;

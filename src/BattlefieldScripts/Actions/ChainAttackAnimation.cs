@@ -26,12 +26,12 @@ namespace BattlefieldScripts.Actions {
         {
             // The effect starts at the first entry, even when that entry is not a
             // FieldMonsterVisual. An empty dictionary throws here if the prefab was found.
-            List<FieldVisual> key = new List<FieldVisual>(monstersAction.Values);
+            List<FieldVisual> visuals = new List<FieldVisual>(monstersAction.Values);
             GameObject locEffect = null;
             if (_effect != null){
                 locEffect = Object.Instantiate(_effect);
-                locEffect.transform.parent = key[0].transform.parent;
-                locEffect.transform.localPosition = key[0].transform.localPosition + new Vector3 (0, 0, -2);
+                locEffect.transform.parent = visuals[0].transform.parent;
+                locEffect.transform.localPosition = visuals[0].transform.localPosition + new Vector3 (0, 0, -2);
             }
             else{
                 CustomLogger.Log(_effname);
@@ -43,7 +43,7 @@ namespace BattlefieldScripts.Actions {
             int index = -1;
             foreach (KeyValuePair<StringDelegate, FieldVisual> monsterAction in monstersAction)
             {
-                FieldMonsterVisual mon = monsterAction.Value is FieldMonsterVisual ? monsterAction.Value as FieldMonsterVisual : null;
+                FieldMonsterVisual mon = monsterAction.Value as FieldMonsterVisual;
                 if (mon == null)
                     continue;
                 StringDelegate action = monsterAction.Key;
@@ -59,7 +59,7 @@ namespace BattlefieldScripts.Actions {
                 // delegates[1]; delegates[1] has curCount 2, which equals Count, so it calls
                 // onEnded.
                 int curCount = index;
-                VoidDelegate data = new VoidDelegate(() => {
+                VoidDelegate hit = () => {
                     // Moves x and y to the target over 0.3 s after a 0.2 s delay. Each step pins z
                     // to the acting unit's z, so Init must run before Animate.
                     TweenerCore<Vector3, Vector3, VectorOptions> dotween = DOTween.To(() => locEffect.transform.localPosition, x =>
@@ -80,9 +80,8 @@ namespace BattlefieldScripts.Actions {
                     dotween.OnComplete(callback);
                     dotween.SetDelay(0.2f);
                     dotween.Play();
-                    return;
-                });
-                delegates.Add(data);
+                };
+                delegates.Add(hit);
             }
             // With one or no monsters nothing is tweened, and onEnded fires synchronously.
             if (delegates.Count > 0){

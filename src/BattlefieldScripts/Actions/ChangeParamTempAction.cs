@@ -43,8 +43,7 @@ namespace BattlefieldScripts.Actions
                                        // The value is read once per target when the animation runs
                                        // the effect, not once up front as in ChangeParamAction.
                                        // Zero is not filtered out.
-                                       int curVal = cur.Buff(_myMonster as FieldMonster, _param, _val.GetValue(_affected), _trigger, _count);
-                                       return curVal + string.Empty;
+                                       return cur.Buff(_myMonster as FieldMonster, _param, _val.GetValue(_affected), _trigger, _count) + string.Empty;
                                    }, curVisual);
                 
                 if (aMon == null)

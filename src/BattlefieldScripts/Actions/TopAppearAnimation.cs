@@ -30,11 +30,11 @@ namespace BattlefieldScripts.Actions
                     // again.
                     monster.SetParamsVisible(false);
                     LogUtility.CustomLogger.LogWarning("TopAppearAnimation isn't supported!");
-                    VoidDelegate onClipPlay = () =>
+                    VoidDelegate showParams = () =>
                     {
                         monster.SetParamsVisible(true);
                     };
-                    Initializer.WaitForProcedure(0.6f, onClipPlay, string.Empty);
+                    Initializer.WaitForProcedure(0.6f, showParams, string.Empty);
                 }
 
                 // Each effect is applied here, and its returned text is not shown.

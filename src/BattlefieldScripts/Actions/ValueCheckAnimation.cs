@@ -23,16 +23,16 @@ namespace BattlefieldScripts.Actions
             
             foreach (var monsterToParam in monstersAction)
             {
-                string testStr = monsterToParam.Key();
+                string text = monsterToParam.Key();
 
                 int curVal;
-                if (int.TryParse(testStr, out curVal))
+                if (int.TryParse(text, out curVal))
                 {
                     // A zero result is left out of the display although its effect already ran;
                     // non-numeric text such as a miss label is kept.
                     if (curVal == 0) continue;
                 }
-                newActions.Add(() => testStr, monsterToParam.Value);
+                newActions.Add(() => text, monsterToParam.Value);
             }
             
             _lowerAnimation.Animate(newActions, onEnded);
