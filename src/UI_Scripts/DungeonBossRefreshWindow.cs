@@ -118,8 +118,7 @@ namespace UI_Scripts
 
 		    levelSkill.text = DungeonStartWindow.GetDescriptionString(data);
 
-                    var priceText = Localization.Localize(LOCALIZATION_STRING);
-                    refreshButtonLabel.text = priceText;
+                    refreshButtonLabel.text = Localization.Localize(LOCALIZATION_STRING);
                     // This must come after SetSliderText, because RefreshPrice reads the tier
                     // label.
                     refreshPriceLabel.text = RefreshPrice() + "[gem]";

@@ -72,7 +72,6 @@ namespace UI_Scripts
                     monsterAnimation.transform.position = new Vector3(startPos.x, startPos.y - 53 - 27, monsterAnimation.transform.position.z);
                     monsterAnimation.transform.localScale = new Vector3(0.7f, 0.7f, 1.0f);
 
-                    var delay = 0.5f;
                     thisPanel.alpha = 0;
 
                     // X and Y use separate tweens so each axis can have its own ease. Each setter
@@ -189,17 +188,17 @@ namespace UI_Scripts
                     // 1000 gives -0.2. The first matching threshold wins, and "normal" applies
                     // when none match. A zero RecommendedMight gives Infinity or NaN, not an
                     // exception.
-                    var result = UserData.UserArmyModule.instance.GetArmyData().GetArmyPower() / RecommendedMight - 1;
+                    var mightGap = UserData.UserArmyModule.instance.GetArmyData().GetArmyPower() / RecommendedMight - 1;
 
                     var hintText = "#dung_might_recomendation_normal";
 
-                    if (result < Constants.DungeonMightVeryHardDist)
+                    if (mightGap < Constants.DungeonMightVeryHardDist)
                         hintText = "#dung_might_recomendation_very_hard";
-                    else if (result < Constants.DungeonMightHardDist)
+                    else if (mightGap < Constants.DungeonMightHardDist)
                         hintText = "#dung_might_recomendation_hard";
-                    else if (result > Constants.DungeonMightVeryEasyDist)
+                    else if (mightGap > Constants.DungeonMightVeryEasyDist)
                         hintText = "#dung_might_recomendation_very_easy";
-                    else if (result > Constants.DungeonMightEasyDist)
+                    else if (mightGap > Constants.DungeonMightEasyDist)
                         hintText = "#dung_might_recomendation_easy";
 
                     // Rounds to the nearest 50, so 1234 becomes 1250. Mathf.RoundToInt rounds

@@ -139,9 +139,9 @@ namespace Assets.Scripts.UI_Scripts.WindowScripts
             // This uses the same multiplier rule as reveals. With TimesHidden at 0 the multiplier
             // is 1; after one hide it becomes 2.
             int hideTimes = _data.TimesHidden <= 0 ? 1 : _data.TimesHidden + 1;
-            string moneyIcon3 = UserResourcesUtil.GetResourceTextSprite(RaidConstantsDataHelper.raid_hide_base_cost_type);
+            string hideMoneyIcon = UserResourcesUtil.GetResourceTextSprite(RaidConstantsDataHelper.raid_hide_base_cost_type);
             hiddenPrice = RaidConstantsDataHelper.raid_hide_base_cost_value * hideTimes;
-            HideButtonPrice.text = hiddenPrice + moneyIcon3;
+            HideButtonPrice.text = hiddenPrice + hideMoneyIcon;
 
             // All buttons count as locked when each one is either locked or not active. In that
             // case the background shrinks and OffsetY shrinks with it.
@@ -206,8 +206,7 @@ namespace Assets.Scripts.UI_Scripts.WindowScripts
             }
             else
             {
-                var fallBackDel = speedupDel;
-                NotEnoughWindow.ShowNotEnoughWindow(RaidConstantsDataHelper.raid_speedup_cost_type, needResource - gemCount, null, NotEnoughWindow.SwitchCondition.No, false, fallBackDel);
+                NotEnoughWindow.ShowNotEnoughWindow(RaidConstantsDataHelper.raid_speedup_cost_type, needResource - gemCount, null, NotEnoughWindow.SwitchCondition.No, false, speedupDel);
             }
         }
 
@@ -247,8 +246,7 @@ namespace Assets.Scripts.UI_Scripts.WindowScripts
             }
             else
             {
-                var fallBackDel = discoverDel;
-                NotEnoughWindow.ShowNotEnoughWindow(RaidConstantsDataHelper.raid_scout_base_cost_type, needResource - gemCount, null, NotEnoughWindow.SwitchCondition.No, false, fallBackDel);
+                NotEnoughWindow.ShowNotEnoughWindow(RaidConstantsDataHelper.raid_scout_base_cost_type, needResource - gemCount, null, NotEnoughWindow.SwitchCondition.No, false, discoverDel);
             }
         }
 
@@ -284,8 +282,7 @@ namespace Assets.Scripts.UI_Scripts.WindowScripts
             }
             else
             {
-                var fallBackDel = hideDel;
-                NotEnoughWindow.ShowNotEnoughWindow(RaidConstantsDataHelper.raid_hide_base_cost_type, needResource - gemCount, null, NotEnoughWindow.SwitchCondition.No, false, fallBackDel);
+                NotEnoughWindow.ShowNotEnoughWindow(RaidConstantsDataHelper.raid_hide_base_cost_type, needResource - gemCount, null, NotEnoughWindow.SwitchCondition.No, false, hideDel);
             }
         }
 

@@ -190,9 +190,9 @@ namespace NewAssets.Scripts.UI_Scripts.EffectScripts
 
                     ButtonEventListener.AddFunctionToButton(chestSpeedButton, () =>
                     {
-                        WindowScriptCore<ChestSpeedupWindow>.instance.ShowChest(chest, (bool x) =>
+                        WindowScriptCore<ChestSpeedupWindow>.instance.ShowChest(chest, (bool confirmed) =>
                         {
-                            if (x)
+                            if (confirmed)
                             {
                                 // The chest is opened before gems are spent. The price comes from
                                 // the chest's openTime and speedMultiplier.
@@ -275,7 +275,7 @@ namespace NewAssets.Scripts.UI_Scripts.EffectScripts
                 // Rest position is captured before the shake moves the label, so it can be
                 // restored afterwards.
                 var countPosition = count.transform.localPosition;
-                var effectPos = new Vector3(countPosition.x, countPosition.y, countPosition.z) + effectShift;
+                var effectPos = countPosition + effectShift;
 
                 float amplitude = 0f;
                 VoidDelegate startShakeEffect = () =>
