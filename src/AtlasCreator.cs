@@ -54,24 +54,24 @@ public class AtlasCreator : MonoBehaviourExt {
 
   private void StartFake() {
     for (int i = 0; i < test_textures.Length; i++) {
-      UIAtlas tempAtlas = CreateTestAtlas(test_textures[i]);
+      CreateTestAtlas(test_textures[i]);
     }
   }
 
   private UIAtlas CreateTestAtlas(Texture main_tex) {
     Shader spriteShader = Shader.Find("Unlit/Transparent Colored");
 
-    Material AtlasCreatorMaterial = new Material(spriteShader);
+    Material material = new Material(spriteShader);
        
-    GameObject atlas = new GameObject("Atlas_" + main_tex.name);
+    GameObject atlasObject = new GameObject("Atlas_" + main_tex.name);
 
-    UIAtlas Atlas = atlas.AddComponent<UIAtlas>();
-    Atlas.spriteMaterial = AtlasCreatorMaterial;
-    Atlas.transform.parent = transform;
+    UIAtlas atlas = atlasObject.AddComponent<UIAtlas>();
+    atlas.spriteMaterial = material;
+    atlas.transform.parent = transform;
      
-    LoadTextureToAtlas(Atlas, main_tex);
+    LoadTextureToAtlas(atlas, main_tex);
     
-    return Atlas;
+    return atlas;
   }
 
   /// <summary>
@@ -80,17 +80,17 @@ public class AtlasCreator : MonoBehaviourExt {
   public static UIAtlas CreatePreloadedOnePictureAtlas(Texture pic_texture, Transform atlasParent) {
     Shader spriteShader = MyUtil.standartBigShader;
 
-    Material AtlasCreatorMaterial = new Material(spriteShader);
+    Material material = new Material(spriteShader);
 
-    GameObject atlas = new GameObject("Fb_" + pic_texture.name);
+    GameObject atlasObject = new GameObject("Fb_" + pic_texture.name);
 
-    UIAtlas Atlas = atlas.AddComponent<UIAtlas>();
-    Atlas.spriteMaterial = AtlasCreatorMaterial;
-    Atlas.transform.parent = atlasParent;
+    UIAtlas atlas = atlasObject.AddComponent<UIAtlas>();
+    atlas.spriteMaterial = material;
+    atlas.transform.parent = atlasParent;
     
-    LoadTextureToAtlas(Atlas, pic_texture);
+    LoadTextureToAtlas(atlas, pic_texture);
 
-    return Atlas;
+    return atlas;
   }
 
   /// <summary>
@@ -119,17 +119,17 @@ public class AtlasCreator : MonoBehaviourExt {
   public static UIAtlas CreateOnePictureAtlas(Texture pic_texture, string atlasName, Transform atlasParent) {
     Shader spriteShader = MyUtil.standartBigShader;
 
-    Material AtlasCreatorMaterial = new Material(spriteShader);
+    Material material = new Material(spriteShader);
 
-    GameObject atlas = new GameObject(atlasName);
+    GameObject atlasObject = new GameObject(atlasName);
 
-    UIAtlas Atlas = atlas.AddComponent<UIAtlas>();
-    Atlas.spriteMaterial = AtlasCreatorMaterial;
-    Atlas.transform.parent = atlasParent;
+    UIAtlas atlas = atlasObject.AddComponent<UIAtlas>();
+    atlas.spriteMaterial = material;
+    atlas.transform.parent = atlasParent;
 
-    LoadTextureToAtlas(Atlas, pic_texture);
+    LoadTextureToAtlas(atlas, pic_texture);
 
-    return Atlas;
+    return atlas;
   }
 
   static void LoadTextureToAtlas(UIAtlas atlas, Texture pic_texture) {
@@ -190,8 +190,7 @@ public class AtlasCreator : MonoBehaviourExt {
   }
 
   static Texture2D GetTexture2D(Texture tex) {
-    Texture2D oldTexture2 = tex as Texture2D;
-    return oldTexture2;
+    return tex as Texture2D;
   }
 
   /// <summary>
@@ -307,10 +306,10 @@ public class AtlasCreator : MonoBehaviourExt {
     // a fraction of sprite size: 8 pixels on a width of 32 gives 0.25.
     float width = Mathf.Max(1f, sprite.outer.width);
     float height = Mathf.Max(1f, sprite.outer.height);
-    sprite.paddingLeft = (float)se.minX / width;
-    sprite.paddingRight = (float)se.maxX / width;
-    sprite.paddingTop = (float)se.maxY / height;
-    sprite.paddingBottom = (float)se.minY / height;
+    sprite.paddingLeft = se.minX / width;
+    sprite.paddingRight = se.maxX / width;
+    sprite.paddingTop = se.maxY / height;
+    sprite.paddingBottom = se.minY / height;
 
     return sprite;
   }

@@ -100,10 +100,10 @@ public class SkeletonUnloaderScript : MonoBehaviourExt
         meshRenderer.enabled = false;
 
         // The manager key is the lowercased animationName.
-        AnimationAssetManager.Instance.GetElement(animationName.ToLower(), (skeleton, isRightBundle) =>
+        AnimationAssetManager.Instance.GetElement(animationName.ToLower(), (skeletonData, isRightBundle) =>
         {
             // Assign the data, rebuild with Initialize(true), and only then show the renderer.
-            animation.skeletonDataAsset = skeleton;
+            animation.skeletonDataAsset = skeletonData;
             animation.Initialize(true);
             meshRenderer.enabled = true;
             _loaded = true;

@@ -8,18 +8,18 @@ public class Spineboy : MonoBehaviour {
 	/// <summary>
 	/// Static, so every instance's Start overwrites it with its own logging handler.
 	/// </summary>
-	static Spine.AnimationState.StartEndDelegate lfx;
+	static Spine.AnimationState.StartEndDelegate logEnd;
 
 	void Start () {
 		skeletonAnimation = GetComponent<SkeletonAnimation>();
 			
 		skeletonAnimation.state.Event += Event;
 
-		lfx = (state, trackIndex) => {
+		logEnd = (state, trackIndex) => {
 			CustomLogger.Log("start: " + state.GetCurrent(trackIndex));
 		};
 
-		skeletonAnimation.state.End += lfx;
+		skeletonAnimation.state.End += logEnd;
 
 		// Queues jump once after a 2 second delay, then run looping after it.
 		skeletonAnimation.state.AddAnimation(0, "jump", false, 2); 

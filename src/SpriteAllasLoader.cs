@@ -63,9 +63,7 @@ public class SpriteAllasLoader : NewAssets.Scripts.UtilScripts.MonoBehaviourExt
 
     private void LoadAtlas(string spriteName)
     {
-        System.Action<UIAtlas> onAtlasLoaded = OnAtlasLoaded(spriteName);
-
-        BackgroundAssetManager.Instance.LoadAtlasForSprite(spriteName, onAtlasLoaded);
+        BackgroundAssetManager.Instance.LoadAtlasForSprite(spriteName, OnAtlasLoaded(spriteName));
     }
 
     /// <summary>

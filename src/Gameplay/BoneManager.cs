@@ -72,8 +72,7 @@ namespace Gameplay
 
         public Bone BuildBone(Spine.Bone bone)
         {
-            var   o         = new GameObject(bone.Data.Name);
-            var neoBone = o.AddComponent<Bone>();
+            var neoBone = new GameObject(bone.Data.Name).AddComponent<Bone>();
             neoBone.transform.parent        = transform;
             neoBone.transform.localPosition = Vector3.zero;
             neoBone.transform.rotation      = Quaternion.identity;

@@ -20,11 +20,11 @@ namespace Spine
             Name = name;
             foreach (KeyValuePair<string, SkeletonJsonModel.Animation.BoneTimeline> pair in Of(model.bones))
             {
-                int bone = data.Bones.FindIndex(b => b.Name == pair.Key);
+                int boneIndex = data.Bones.FindIndex(b => b.Name == pair.Key);
                 if (pair.Value.rotate != null)
-                    _timelines.Add(new BoneTimeline(bone, pair.Value.rotate, (b, angle, _) => b.rotation = b.Data.Setup.rotation + angle));
+                    _timelines.Add(new BoneTimeline(boneIndex, pair.Value.rotate, (b, angle, _) => b.rotation = b.Data.Setup.rotation + angle));
                 if (pair.Value.translate != null)
-                    _timelines.Add(new BoneTimeline(bone, pair.Value.translate, (b, x, y) =>
+                    _timelines.Add(new BoneTimeline(boneIndex, pair.Value.translate, (b, x, y) =>
                     {
                         b.x = b.Data.Setup.x + x;
                         b.y = b.Data.Setup.y + y;
@@ -71,13 +71,13 @@ namespace Spine
 
     internal class BoneTimeline : Timeline
     {
-        private readonly int _bone;
+        private readonly int _boneIndex;
         private readonly BoneKey[] _keys;
         private readonly Action<Bone, float, float> _set;
 
-        internal BoneTimeline(int bone, BoneKey[] keys, Action<Bone, float, float> set)
+        internal BoneTimeline(int boneIndex, BoneKey[] keys, Action<Bone, float, float> set)
         {
-            _bone = bone;
+            _boneIndex = boneIndex;
             _keys = keys;
             _set = set;
         }
@@ -94,7 +94,7 @@ namespace Spine
                 x += (X(next) - x) * t;
                 y += (Y(next) - y) * t;
             }
-            _set(skeleton.Bones[_bone], x, y);
+            _set(skeleton.Bones[_boneIndex], x, y);
         }
 
         private static float X(BoneKey key)

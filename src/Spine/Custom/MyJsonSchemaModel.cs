@@ -329,7 +329,7 @@ namespace Spine.Custom
         public SkeletonJsonModel.TransformConstraint[] transform;
 
         /// <summary>
-        /// SkinDict, SkinDict1 and SkinDict2 follow the three skins levels, outermost first.
+        /// SkinDict, SkinSlotDict and SkinAttachmentDict follow the three skins levels, outermost first.
         /// </summary>
         public SkinDict[] skins;
 
@@ -338,24 +338,24 @@ namespace Spine.Custom
         public AnimationDict[] animations;
 
         [Serializable]
-        public class SkinDict2
+        public class SkinAttachmentDict
         {
             public string name;
             public SkeletonJsonModel.SkinAttachement value;
         }
 
         [Serializable]
-        public class SkinDict1
+        public class SkinSlotDict
         {
             public string name;
-            public SkinDict2[] value;
+            public SkinAttachmentDict[] value;
         }
 
         [Serializable]
         public class SkinDict
         {
             public string name;
-            public SkinDict1[] value;
+            public SkinSlotDict[] value;
         }
 
         [Serializable]
@@ -408,17 +408,17 @@ namespace Spine.Custom
             }
 
             [Serializable]
-            public class FfdDict2
+            public class FfdAttachmentDict
             {
                 public string name;
                 public SkeletonJsonModel.Animation.FfdTimeline[] values;
             }
 
             [Serializable]
-            public class FfdDict1
+            public class FfdSlotDict
             {
                 public string name;
-                public FfdDict2[] values;
+                public FfdAttachmentDict[] values;
             }
 
             [Serializable]
@@ -426,9 +426,9 @@ namespace Spine.Custom
             {
                 public string name;
                 /// <summary>
-                /// FfdDict, FfdDict1 and FfdDict2 follow the three ffd levels, outermost first.
+                /// FfdDict, FfdSlotDict and FfdAttachmentDict follow the three ffd levels, outermost first.
                 /// </summary>
-                public FfdDict1[] values;
+                public FfdSlotDict[] values;
             }
 
             [Serializable]
