@@ -11,12 +11,12 @@ public class ConstrainedCamera : MonoBehaviour
 
     void LateUpdate()
     {
-        Vector3 targetTransform = target.position + offset;
-        targetTransform.x = Mathf.Clamp(targetTransform.x, min.x, max.x);
-        targetTransform.y = Mathf.Clamp(targetTransform.y, min.y, max.y);
-        targetTransform.z = Mathf.Clamp(targetTransform.z, min.z, max.z);
+        Vector3 targetPosition = target.position + offset;
+        targetPosition.x = Mathf.Clamp(targetPosition.x, min.x, max.x);
+        targetPosition.y = Mathf.Clamp(targetPosition.y, min.y, max.y);
+        targetPosition.z = Mathf.Clamp(targetPosition.z, min.z, max.z);
         // Each frame closes smoothing × deltaTime of the gap, for example 5 × 0.02 = 0.1. Lerp
         // caps t at 1, so a long frame snaps to the target.
-        transform.position = Vector3.Lerp(transform.position, targetTransform, smoothing * Time.deltaTime);
+        transform.position = Vector3.Lerp(transform.position, targetPosition, smoothing * Time.deltaTime);
     }
 }

@@ -651,13 +651,11 @@ namespace IAP
 
             if (apple != null)
             {
-                var sub = apple;
-
                 stringBuilder.AppendLine("apple reciept:");
-                stringBuilder.AppendLine("originalTransactionIdentifier:" + sub.originalTransactionIdentifier);
-                stringBuilder.AppendLine("cancellationDate:" + sub.cancellationDate);
-                stringBuilder.AppendLine("subscriptionExpirationDate:" + sub.subscriptionExpirationDate);
-                stringBuilder.AppendLine("originalPurchaseDate:" + sub.originalPurchaseDate);
+                stringBuilder.AppendLine("originalTransactionIdentifier:" + apple.originalTransactionIdentifier);
+                stringBuilder.AppendLine("cancellationDate:" + apple.cancellationDate);
+                stringBuilder.AppendLine("subscriptionExpirationDate:" + apple.subscriptionExpirationDate);
+                stringBuilder.AppendLine("originalPurchaseDate:" + apple.originalPurchaseDate);
             }
             stringBuilder.AppendLine("prod_id:" + productReceipt.productID);
             stringBuilder.AppendLine("date:" + productReceipt.purchaseDate);

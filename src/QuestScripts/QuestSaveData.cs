@@ -32,7 +32,7 @@ namespace QuestScripts
         /// </summary>
         public QuestSaveDataObscured ToQuestSaveDataObscured()
         {
-            var result = new QuestSaveDataObscured
+            return new QuestSaveDataObscured
             {
                 id = id,
                 progress = progress,
@@ -42,8 +42,6 @@ namespace QuestScripts
                 eventId = eventId,
                 rewards = rewards
             };
-
-            return result;
         }
 
         public static implicit operator QuestSaveDataObscured(QuestSaveData value)

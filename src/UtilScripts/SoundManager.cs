@@ -132,19 +132,19 @@ namespace UtilScripts
                 {SoundType.Music, 0.7f},
                 {SoundType.Sound, 0.7f}
             };
-            var sounds = new[] { SoundType.Ambient, SoundType.Music, SoundType.Sound };
-            foreach (var sound in sounds)
+            var soundTypes = new[] { SoundType.Ambient, SoundType.Music, SoundType.Sound };
+            foreach (var soundType in soundTypes)
             {
-                var key = "BLITZ_" + sound + "_VOLUME";
+                var key = "BLITZ_" + soundType + "_VOLUME";
 
                 if (!EncryptedPlayerPrefs.HasKey(key))
                 {
                     // Default volumes on first run: music 0.35, others 0.5. With the 0.7
                     // multiplier, music plays at 0.245 and sounds at 0.35.
-                    var defaultValue = (sound == SoundType.Music) ? 0.35f : 0.5f;
+                    var defaultValue = (soundType == SoundType.Music) ? 0.35f : 0.5f;
                     EncryptedPlayerPrefs.SetFloat(key, defaultValue);
                 }
-                _soundVolumes.Add(sound, EncryptedPlayerPrefs.GetFloat(key));
+                _soundVolumes.Add(soundType, EncryptedPlayerPrefs.GetFloat(key));
             }
         }
 
@@ -152,8 +152,8 @@ namespace UtilScripts
         {
             SoundLoader loader = null;
             // With SoundType.Sound, GetLoadType always yields Resources.
-            var type = GetLoadType(string.Empty, SoundType.Sound);
-            switch (type)
+            var loadType = GetLoadType(string.Empty, SoundType.Sound);
+            switch (loadType)
             {
                 case StaticContentHandler.LoadType.Local:
                     loader = new LocalSoundLoader();
@@ -347,7 +347,7 @@ namespace UtilScripts
             return Sounds.ContainsKey(soundName);
         }
 
-        private static StaticContentHandler.LoadType GetLoadType(string soundName, SoundType sound)
+        private static StaticContentHandler.LoadType GetLoadType(string soundName, SoundType soundType)
         {
             var type = StaticContentHandler.LoadType.Resources;
             var useResources = true;
@@ -355,7 +355,7 @@ namespace UtilScripts
             {
                 // With loadFromAssets set, music and ambient tracks not listed above come from
                 // static content. Everything else comes from Resources.
-                useResources = (sound != SoundType.Music && sound != SoundType.Ambient) || MusicToLoadFromResources.Contains(soundName);
+                useResources = (soundType != SoundType.Music && soundType != SoundType.Ambient) || MusicToLoadFromResources.Contains(soundName);
             }
 
             if (useResources)

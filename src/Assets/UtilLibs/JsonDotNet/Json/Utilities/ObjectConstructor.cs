@@ -3,5 +3,5 @@ namespace Assets.UtilLibs.JsonDotNet.Json.Utilities
     /// <summary>
     /// Returns object, so callers must cast the result to the type they need.
     /// </summary>
-    public delegate object D1();
+    public delegate object ObjectConstructor();
 }
