@@ -22,11 +22,7 @@ public class AsianCharsCheckerTests : SceneTest
         Assert.Equal("CheckOnlyAsian True\nCheckContainsAsian True\nCheckContainsAsianCustom True\n", Check("日本語"));
         Assert.Equal("CheckOnlyAsian False\nCheckContainsAsian True\nCheckContainsAsianCustom True\n", Check("abc日"));
         Assert.Equal("CheckOnlyAsian False\nCheckContainsAsian False\nCheckContainsAsianCustom False\n", Check("abc"));
-    }
-
-    [Fact]
-    public void CustomCheckUsesTheGivenCategory()
-    {
+        // The custom check reads the category it is given.
         Assert.EndsWith("CheckContainsAsianCustom True\n", Check("abc", "Ll"));
     }
 }

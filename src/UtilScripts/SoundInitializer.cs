@@ -14,6 +14,8 @@ namespace UtilScripts
 
         public List<string> SoundFiles { get; private set; }
 
+        private readonly Dictionary<string, AudioClip> _clips = new Dictionary<string, AudioClip>();
+
         private void Awake()
         {
             instance = this;
@@ -21,13 +23,17 @@ namespace UtilScripts
             foreach (AudioClip clip in Resources.LoadAll<AudioClip>("NewSounds"))
             {
                 if (clip.name.StartsWith("int_") || clip.name.StartsWith("fight_") || clip.name.StartsWith("vo_"))
+                {
                     SoundFiles.Add(clip.name);
+                    _clips[clip.name] = clip;
+                }
             }
         }
 
         public AudioClip GetSound(string soundName)
         {
-            return SoundFiles.Contains(soundName) ? Resources.Load<AudioClip>("NewSounds/" + soundName) : null;
+            AudioClip clip;
+            return _clips.TryGetValue(soundName, out clip) ? clip : null;
         }
     }
 }

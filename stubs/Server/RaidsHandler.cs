@@ -2,7 +2,6 @@
 // It keeps a record of each raid force on the map, by id; a request is answered on the next frame from
 // that record, and changes it when it succeeds.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using Assets.Scripts.Data_Helpers;
 using NortetiaClient.Core;
@@ -35,9 +34,13 @@ namespace NortetiaClient
         /// number of earlier hides or reveals plus one. A force that is not on the map, that already
         /// is as asked, or a wrong price gets an error and no change.
         /// </summary>
-        public IEnumerator ChangeTroopsHiding(long forceId, bool hide, int price, Action<ChangeTroopsHidingResponce, NortetiaError> callback)
+        public void ChangeTroopsHiding(long forceId, bool hide, int price, Action<ChangeTroopsHidingResponce, NortetiaError> callback)
         {
-            yield return null;
+            ServerConnection.Answer(() => Change(forceId, hide, price, callback));
+        }
+
+        private void Change(long forceId, bool hide, int price, Action<ChangeTroopsHidingResponce, NortetiaError> callback)
+        {
             ForceRecord force;
             string error = null;
             if (!forces.TryGetValue(forceId, out force))
@@ -50,7 +53,7 @@ namespace NortetiaClient
             if (error != null)
             {
                 callback(null, new NortetiaError(error));
-                yield break;
+                return;
             }
             force.hidden = hide;
             if (hide)

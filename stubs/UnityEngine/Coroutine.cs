@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.Coroutine and the yield instructions): a routine stepped
 // once a frame by the player loop, after Update. It waits on null (one frame), WaitForSeconds (scaled
-// time), a CustomYieldInstruction such as WaitUntil, another Coroutine, or runs a nested IEnumerator.
+// time), a CustomYieldInstruction such as WaitUntil, or runs a nested IEnumerator.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -47,7 +47,6 @@ namespace UnityEngine
         private readonly MonoBehaviour _owner;
         private long _resumeAt = -1;
         private CustomYieldInstruction _waitInstruction;
-        private Coroutine _waitCoroutine;
         private int _lastStepFrame = -1;
 
         internal bool finished;
@@ -76,8 +75,6 @@ namespace UnityEngine
                     return EngineHost.TimeTicks >= _resumeAt;
                 if (_waitInstruction != null)
                     return !_waitInstruction.keepWaiting;
-                if (_waitCoroutine != null)
-                    return _waitCoroutine.finished;
                 return true;
             }
         }
@@ -87,7 +84,6 @@ namespace UnityEngine
             _lastStepFrame = EngineHost.FrameCount;
             _resumeAt = -1;
             _waitInstruction = null;
-            _waitCoroutine = null;
             while (_stack.Count > 0 && !finished)
             {
                 IEnumerator top = _stack.Peek();
@@ -111,8 +107,6 @@ namespace UnityEngine
                     _resumeAt = EngineHost.TimeTicks + EngineHost.ToTicks(wait.seconds);
                 else if (current is CustomYieldInstruction instruction)
                     _waitInstruction = instruction;
-                else if (current is Coroutine coroutine)
-                    _waitCoroutine = coroutine;
                 else if (current is IEnumerator nested)
                 {
                     _stack.Push(nested);

@@ -147,13 +147,7 @@ namespace UnityEngine
 
         internal static GameObject Clone(GameObject original)
         {
-            if (original.prefabPath != null)
-                return Resources.BuildPrefab(original.prefabPath, false);
-            var copy = new GameObject(original.name);
-            foreach (Component c in original._components)
-                if (!(c is Transform))
-                    copy.AddComponent(c.GetType());
-            return copy;
+            return Resources.BuildPrefab(original.prefabPath, false);
         }
 
         internal override void DestroyNow()

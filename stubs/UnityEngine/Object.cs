@@ -71,8 +71,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Builds a new scene object from the original's prefab description; for a component the
-        /// matching component of the new object is returned.
+        /// Builds a new scene object from the original's prefab description.
         /// </summary>
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -80,8 +79,6 @@ namespace UnityEngine
                 throw new ArgumentException("The Object you want to instantiate is null.");
             if (original is GameObject go)
                 return GameObject.Clone(go) as T;
-            if (original is Component component)
-                return GameObject.Clone(component.gameObject).GetComponent(original.GetType()) as T;
             throw new NotSupportedException("Instantiate of " + original.GetType().Name);
         }
     }

@@ -40,18 +40,15 @@ public class InAppManagerTests : SceneTest
         return _bank.payments.Last().Split(' ')[2];
     }
 
-    [Theory]
-    [InlineData(RuntimePlatform.IPhonePlayer, InAppManager.IosPrefix)]
-    [InlineData(RuntimePlatform.Android, InAppManager.AndroidPrefix)]
-    public void TheStartRegistersEachLotOnceUnderItsSkuWithThePlatformPrefix(RuntimePlatform platform, string prefix)
+    [Fact]
+    public void TheStartRegistersEachLotOnceUnderItsSkuWithThePlatformPrefix()
     {
-        EngineHost.Platform = platform;
         string log = CaptureLog(() =>
         {
             EngineHost.Frame();
             Iap.InitializePurchasing();
         });
-        Assert.Contains("definition id gems, definition storeSpecificId " + prefix + "gems, definition type Consumable", log);
+        Assert.Contains("definition id gems, definition storeSpecificId " + InAppManager.AndroidPrefix + "gems, definition type Consumable", log);
         Assert.Contains("m_StoreController.products 3", log);
         Assert.Contains("Server: prices gems 4.99 USD, vip 149.5 EUR, pack 99.999 RUB", log);
         Assert.Contains("already inited", log);

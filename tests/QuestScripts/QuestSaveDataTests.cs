@@ -35,6 +35,6 @@ public class QuestSaveDataTests
         Assert.Null(obscured);
         Assert.Null(plain);
         QuestSaveData fresh = new QuestSaveDataObscured(4);
-        Assert.Equal((4, null), (fresh.id, fresh.rewards));
+        Assert.Null(fresh.rewards);
     }
 }

@@ -15,7 +15,7 @@ namespace UI_Scripts.WindowManager
         public static void ShowWindow(Situation situation)
         {
             instance.text.text = Localization.Localize("#info_" + situation);
-            WindowManager.ShowWindow(NAME, situation);
+            WindowManager.ShowWindow(NAME);
         }
     }
 }

@@ -29,17 +29,15 @@ namespace NewAssets.Scripts.Data_Helpers
         public abstract void ClearCache();
 
         /// <summary>
-        /// The rows with the columns' cells (empty text where a row has none) as the columns' types; given a
-        /// filter column, only the rows whose cell there holds the filter value.
+        /// The rows with the columns' cells (empty text where a row has none) as the columns' types; the two
+        /// strings the caller passes change nothing here.
         /// </summary>
         protected MyDataTable _readXml(List<ColumnItem> columns, string filterColumn, string filterValue)
         {
             var table = new MyDataTable();
             foreach (XElement element in _document.Root.Elements())
             {
-                var row = new MyDataRow(columns, columns.Select(c => Convert.ChangeType((string)element.Attribute(c.ColumnName) ?? string.Empty, c.ColumnType, CultureInfo.InvariantCulture)).ToArray());
-                if (string.IsNullOrEmpty(filterColumn) || row[filterColumn] == filterValue)
-                    table.Rows.Add(row);
+                table.Rows.Add(new MyDataRow(columns, columns.Select(c => Convert.ChangeType((string)element.Attribute(c.ColumnName) ?? string.Empty, c.ColumnType, CultureInfo.InvariantCulture)).ToArray()));
             }
             return table;
         }

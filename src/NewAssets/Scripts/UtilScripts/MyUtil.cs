@@ -32,7 +32,7 @@ namespace NewAssets.Scripts.UtilScripts
             label.text = text;
             if (fadeOut)
                 DOTween.To(() => label.alpha, alpha => label.alpha = alpha, 0f, seconds);
-            Initializer.WaitForProcedure(seconds, () => Object.Destroy(label.gameObject));
+            label.gameObject.AddComponent<AutoDestroyObject>().LifeTime = seconds;
         }
 
         // CJK ideographs (with extension A and the compatibility block), kana and hangul.

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using LogUtility;
 using UnityEngine;
 
@@ -11,17 +10,12 @@ namespace NewAssets.Scripts.UtilScripts
     {
         private const string WindowsPath = "Prefabs/Windows/";
 
-        private static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
-
         /// <summary>
-        /// The prefab at path + name, not instantiated; null when there is none, and that is kept too.
+        /// The prefab at path + name, not instantiated; null when there is none.
         /// </summary>
         public static GameObject GetPurePref(string name, string path)
         {
-            GameObject prefab;
-            if (!Prefabs.TryGetValue(path + name, out prefab))
-                Prefabs[path + name] = prefab = Resources.Load<GameObject>(path + name);
-            return prefab;
+            return Resources.Load<GameObject>(path + name);
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ public class StaticHintTests : SceneTest
     public void WithItsOwnContainerASecondPressHidesTheHint()
     {
         StaticHint hint = Hint();
-        HintContainer own = Object.Instantiate(Resources.Load<HintContainer>("Prefabs/UIElements/HintContainer"));
+        HintContainer own = PrefabCreator.CreateDefault<HintContainer>(null, "OwnHint", false);
         own.Hide();
         typeof(StaticHint).GetField("hintContainer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(hint, own);
         var widget = new GameObject("Widget").AddComponent<UISprite>();

@@ -1,6 +1,5 @@
 using System;
 using Assets.Scripts.DataClasses.RaidsData;
-using NewAssets.Scripts.UtilScripts;
 using NortetiaClient;
 using NortetiaClient.Core;
 
@@ -19,7 +18,7 @@ namespace Assets.Scripts.DataClasses.UserData
         /// </summary>
         public void ChangeTroopsHiding(RaidForceData force, bool hide, int price, Action<RaidsHandler.ChangeTroopsHidingResponce, NortetiaError> callback)
         {
-            Initializer.instance.StartCoroutine(RaidsHandler.instance.ChangeTroopsHiding(force.Id, hide, price, callback));
+            RaidsHandler.instance.ChangeTroopsHiding(force.Id, hide, price, callback);
         }
     }
 }

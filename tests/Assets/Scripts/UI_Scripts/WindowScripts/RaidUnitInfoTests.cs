@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Assets.Scripts.Data_Helpers;
 using Assets.Scripts.DataClasses.RaidsData;
 using Assets.Scripts.UI_Scripts.WindowScripts;
@@ -22,8 +21,7 @@ public class RaidUnitInfoTests : SceneTest, IDisposable
     {
         RaidsHandler.instance.forces.Clear();
         ProfileHandler.Instance.registeredActions.Clear();
-        string path = typeof(RaidUnitInfo).GetCustomAttribute<DefaultPrefabAttribute>().ResourcesPath;
-        _popup = UnityEngine.Object.Instantiate(Resources.Load<RaidUnitInfo>(path));
+        _popup = PrefabCreator.CreateDefault<RaidUnitInfo>(null, "RaidUnitInfo", false);
     }
 
     public void Dispose()
